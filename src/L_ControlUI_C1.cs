@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class L_ControlUI_C1 : MonoBehaviour {
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+    public void resetChemisitionOne()
+    {
+        // Statics keep their values across the reload, so the burner flag and bubble count are
+        // cleared by hand.
+        Application.LoadLevel("DistilledWater");
+        L_AlcoholBurner.all_control = false;
+        L_Bubble.receivePrebNumber = 0;
+    }
+}

@@ -1,0 +1,147 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Same flow as the chapter 13 pointer script with this chapter's animation names. The open
+/// animation plays, the pointers swing between recorded yaw and yaw plus 180, and the sequence
+/// stops after two reversals.
+/// </summary>
+public class L_P12_PointerRotate : MonoBehaviour {
+
+    private bool texts = false;
+
+    public GameObject text;
+    //小车动画物体
+    public GameObject animOpen;
+    //开关物体
+    public GameObject openSwitch;
+
+    public List<Transform> objList = new List<Transform>();
+    public List<float> recordList = new List<float>();
+
+    public Transform[] grand;
+
+    public static bool isControlStart = false;
+
+    private float waitNumber = 1.5f;
+    private float waitNumnber2 = 1.5f;
+
+    private bool isMcontrol = false;
+    private bool isErControl = false;
+    //指针父对象
+    public GameObject zfObject;
+    private bool isOpenOrClose = false;
+    private int numberS = 0;
+
+    private int m = 0;
+    private int s_number = 0;
+    private bool isOpen = false;
+    private bool isClose = false;
+    private Quaternion number;
+
+    // Use this for initialization
+    void Start () {
+        // Includes text itself as element 0 and skips inactive children.
+        grand = text.GetComponentsInChildren<Transform>();
+        foreach (Transform iy in grand) {
+            objList.Add(iy);
+            //初始化指针位置
+            recordList.Add(iy.localEulerAngles.y);
+        }
+        //因为第一个为父物体，不需要控制，所以移除第一个
+        objList.Remove(objList[0]);
+        recordList.Remove(recordList[0]);
+        //初始化时的指针位置初始化
+        for (int o=0;o<objList.Count;o++) {
+            // The int overload of Random.Range excludes 359, so z is 0 to 358 degrees.
+            objList[o].transform.localRotation = Quaternion.Euler(objList[o].transform.localEulerAngles.x,objList[o].transform.localEulerAngles.y,Random.Range(0,359));
+        }
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        // Replays the open animation every frame while set. Every 1.5 s it re-arms the rotation
+        // and mControl.
+        if (isControlStart == true) {
+            animOpen.GetComponent<Animator>().Play("L_P12_Open");
+            L_Hight.isHightClose = true;
+            waitNumber -= Time.deltaTime;
+            if (waitNumber < 0) {
+                texts = true;
+                waitNumber = 1.5f;
+                isMcontrol = true;
+                isErControl = true;
+            }
+        }else if (isErControl == true) {
+            animOpen.GetComponent<Animator>().Play("L_P12_Clsoe");
+            waitNumber -= Time.deltaTime;
+            if (waitNumber < 0) {
+                texts = false;
+                waitNumber = 1.5f;
+                isMcontrol = false;
+            }
+        }
+
+        //指针旋转
+        if (texts == true) {
+            for (int o = 0; o <objList.Count; o++) {
+                //得到值
+                number = Quaternion.Euler(objList[o].transform.localEulerAngles.x,m + recordList[o],objList[o].transform.localEulerAngles.z);
+                //插值法使得旋转
+                objList[o].transform.localRotation = Quaternion.Slerp(objList[o].localRotation,number,Time.deltaTime*0.5f);
+                //得出值大小
+                if (Vector3.Angle(new Vector3(objList[o].transform.localRotation.x,objList[o].transform.localRotation.y,objList[o].transform.localRotation.z),new Vector3(number.x,number.y,number.z)) < 0.5f) {
+                    if (m == 180) {
+                        isClose = true;
+                    }
+                    if (m == 0) {
+                        isOpen = true;
+                    }
+                    texts = false;
+                }
+            }
+            // Counts only moves to the reversed reading (m 180), so two of them end the sequence.
+            if (numberS >= 2)
+            {
+               
+                isControlStart = false;
+                numberS = 0;
+                L_Hight.isHightOpen = true;
+            }
+        }
+
+        if(isMcontrol==true) {
+            mControl();
+        }
+    }
+
+    /// <summary>
+    /// Alternates the two animations, waiting 1.5 s before flipping m and restarting rotation.
+    /// </summary>
+    void mControl() {
+        //关闭
+        if (isOpen == true) {
+            zfObject.GetComponent<Animator>().Play("L_P12_fu");
+            waitNumnber2 -= Time.deltaTime;
+            if (waitNumnber2 < 0) {
+                m = 180;
+                texts = true;
+                waitNumnber2 = 1.5f;
+                isOpen = false;
+                numberS++;
+                Debug.Log(numberS);
+            }
+        }
+
+        if (isClose == true) {
+            zfObject.GetComponent<Animator>().Play("L_P12_zheng");
+            waitNumnber2 -= Time.deltaTime;
+            if (waitNumnber2 < 0) {
+                m = 0;
+                texts = true;
+                waitNumnber2 = 1.5f;
+                isClose = false;
+            }
+        }
+    }
+}
