@@ -22,7 +22,7 @@ public class L_FireChange : MonoBehaviour
     public static bool controlSomke=false;
 
     /// <summary>
-    /// Set on burnout; L_PlayAnimation and L_WaterMove_C2 read it to start the water stage.
+    /// Set on burnout; L_PlayAnimation reads it to start the water stage.
     /// </summary>
     public static bool controlredPhosphorus = false;
 

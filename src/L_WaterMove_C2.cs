@@ -17,7 +17,7 @@ public class L_WaterMove_C2 : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-	    if (L_FireChange.controlredPhosphorus==true&&L_PlayAnimation.controlWaterDown == true)
+	    if (L_PlayAnimation.controlWaterDown == true)
 	    {
             // Visits waypoints in order at 200 units per second; within 0.5 counts as reached, and
             // number is never reset.

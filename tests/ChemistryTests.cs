@@ -92,4 +92,80 @@ public class ChemistryTests
         Stage.Run(1.2f);
         Assert.NotEqual(water, c.water.transform.position);
     }
+
+    private sealed class C2
+    {
+        public GameObject match, frie, smoke, pinchCock, waterLeft, waterDown, waterUp, waterObj, flow, waterFlow, last;
+        public L_ControlUI_C2 ui;
+    }
+
+    private static C2 BuildC2()
+    {
+        C2 c = new C2();
+        Stage.ArCamera();
+        c.match = Stage.Solid("C2_火柴", null, 0, 0, 10);
+        c.ui = Stage.Add<L_ControlUI_C2>("ui");
+        c.frie = Stage.Make("frie");
+        c.frie.AddComponent<EllipsoidParticleEmitter>();
+        c.smoke = Stage.Make("smoke");
+        c.smoke.AddComponent<EllipsoidParticleEmitter>();
+        L_FireChange fire = Stage.Add<L_FireChange>("fire");
+        fire.frie = c.frie;
+        fire.frieMoveEnd = Stage.Make("frieEnd", null, 0, 1, 0);
+        fire.whiteSmoke = c.smoke;
+
+        c.pinchCock = Stage.Make("pinchCock");
+        c.pinchCock.AddComponent<Animator>();
+        c.waterLeft = Stage.Make("water_Left");
+        c.waterLeft.SetActive(false);
+        L_PlayAnimation play = Stage.Add<L_PlayAnimation>("play");
+        play.pinchCock = c.pinchCock;
+        play.water_Left = c.waterLeft;
+
+        c.waterDown = Stage.Make("water_Down", null, 0, 0.01f, 0);
+        c.waterUp = Stage.Make("water_Up");
+        c.waterUp.transform.localScale = new Vector3(1, 1, 0);
+        c.waterObj = Stage.Make("waterObj");
+        c.waterObj.SetActive(false);
+        L_WaterDown down = Stage.Add<L_WaterDown>("down");
+        down.water_Down = c.waterDown;
+        down.water_Up = c.waterUp;
+        down.waterObj = c.waterObj;
+
+        c.waterFlow = Stage.Make("waterFlow");
+        c.waterFlow.SetActive(false);
+        c.last = Stage.Make("point2", null, 200, 0, 0);
+        L_WaterMove_C2 flow = Stage.Add<L_WaterMove_C2>("flow");
+        flow.pointList = new[] { Stage.Make("point1", null, 100, 0, 0), c.last };
+        flow.waterFlow = c.waterFlow;
+        c.flow = flow.gameObject;
+        Player.Frame(0.02f);
+        return c;
+    }
+
+    [Fact]
+    public void C2_TapOnTheMatchBurnsThePhosphorusAndTheWaterFlowsIn()
+    {
+        C2 c = BuildC2();
+        Stage.Touch(c.match);
+        EllipsoidParticleEmitter flame = c.frie.GetComponent<EllipsoidParticleEmitter>(), smoke = c.smoke.GetComponent<EllipsoidParticleEmitter>();
+        Assert.True(Stage.RunUntil(() => !L_FireChange.controlFrie, 5));
+        Assert.True(flame.maxSize > 130 && smoke.minSize > 100);
+        Assert.True(Stage.RunUntil(() => !c.frie.activeSelf, 5));
+        Stage.Run(0.1f);
+        Assert.True(Stage.Playing(c.pinchCock, "posphor"));
+        Assert.True(c.waterLeft.activeSelf);
+
+        Assert.True(Stage.RunUntil(() => c.waterFlow.activeSelf, 2));
+        Assert.Equal(c.last.transform.position, c.flow.transform.position);
+        Assert.True(Stage.RunUntil(() => !L_PlayAnimation.controlWaterDown, 6));
+        Assert.True(c.waterDown.transform.localScale.z < 0.7f);
+        Assert.True(c.waterUp.transform.localScale.z >= 0.41f);
+        Assert.Equal(0, smoke.minSize, 0);
+
+        L_FireChange.controlFrie = L_FireChange.controlSomke = L_PlayAnimation.controlWaterDown = L_FireChange.controlredPhosphorus = true;
+        c.ui.resetChemisitonTwo();
+        Assert.False(L_FireChange.controlFrie || L_FireChange.controlSomke || L_PlayAnimation.controlWaterDown || L_FireChange.controlredPhosphorus);
+        Assert.Equal("DistilledWater", Application.loadedLevelName);
+    }
 }
