@@ -58,7 +58,7 @@ public class L_C6_FollowPath : MonoBehaviour {
 				}         
 				if(number>=10) {
 					isControlAnim = true;					        	                            
-					accptPrefab.SetActive(false);
+					prefabObject.SetActive(false);
 				}
 			}  
 			if(isControlAnim) {
