@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using HighlightingSystem;
 using UnityEngine;
 using Xunit;
@@ -159,5 +160,220 @@ public class PhysicsTests
         Assert.False(L_P8_Control.isControlA);
         Stage.Run(5);
         Assert.True(p8.linRight[4].activeSelf);
+    }
+
+    /// <summary>Degrees turned from one rotation to another.</summary>
+    private static float Turned(Quaternion from, Quaternion to)
+    {
+        return (float)(2 * Math.Acos(Math.Min(1, Math.Abs((Quaternion.Inverse(from) * to).w))) * 180 / Math.PI);
+    }
+
+    private static float SignedZ(GameObject go)
+    {
+        float z = go.transform.localEulerAngles.z;
+        return z > 180 ? z - 360 : z;
+    }
+
+    [Fact]
+    public void P9_TheSwitchRunsTheSliderTwiceTurningTheNeedlesAndTheLight()
+    {
+        GameObject part = Lesson("P9_开关");
+        L_P9_PointerRotate p9 = Stage.Add<L_P9_PointerRotate>("p9");
+        p9.pointerObjectV = Stage.Make("V");
+        p9.pointerObjectA = Stage.Make("A");
+        p9.scribingObject = At(0);
+        p9.scribingOtherPos = At(-10);
+        p9.scribingOtherPos1 = At(10);
+        p9.lightObject = Stage.Add<Light>("light").gameObject;
+        p9.switchObject = Anim("switch");
+        Stage.Touch(part);
+        Assert.True(Stage.Playing(p9.switchObject, "L_P9_Switch"));
+        Assert.True(Stage.RunUntil(() => p9.scribingObject.transform.position.x > 9.9f, 3.5f));
+        float there = SignedZ(p9.pointerObjectV);
+        Assert.True(there < -1 && SignedZ(p9.pointerObjectA) < -1);
+        Assert.True(Stage.RunUntil(() => p9.scribingObject.transform.position.x < -9.5f, 2));
+        Assert.True(SignedZ(p9.pointerObjectV) > there + 10);
+        Assert.True(p9.lightObject.GetComponent<Light>().intensity > 0);
+        Assert.True(Stage.RunUntil(() => !L_P9_PointerRotate.isSwitch, 3));
+        Assert.True(p9.scribingObject.transform.position.x < -9.5f);
+        Player.Frame(0.02f);
+        Assert.True(Stage.Playing(p9.switchObject, "L_P9_Close") && Highlighter.flashing);
+
+        Stage.Touch(part);
+        Assert.True(Stage.Playing(p9.switchObject, "L_P9_Switch"));
+        Assert.True(Stage.RunUntil(() => p9.scribingObject.transform.position.x > 9.9f, 3.5f));
+    }
+
+    private static GameObject Tree(string name, int layer)
+    {
+        GameObject root = Stage.Make(name), child = Stage.Make("child", root), grandchild = Stage.Make("grandchild", child), deep = Stage.Make("deep", grandchild);
+        root.layer = child.layer = grandchild.layer = deep.layer = layer;
+        return root;
+    }
+
+    private static string Layers(GameObject root)
+    {
+        string layers = "";
+        foreach (Transform t in root.GetComponentsInChildren<Transform>()) layers += t.gameObject.layer;
+        return layers;
+    }
+
+    [Fact]
+    public void P10_TheSwitchMovesTheThermometersSwapsTheModelsAndThePenMakesTwoStrokes()
+    {
+        GameObject part = Lesson("P10_开关");
+        L_P10_ControlOne p10 = Stage.Add<L_P10_ControlOne>("p10");
+        p10.animObject = Anim("anim");
+        p10.animObject2 = Anim("anim2");
+        p10.thermometerObj1 = At(0, 0.02f);
+        p10.thermometerObj1_Pos1 = At(0);
+        p10.thermometerObj1_Pos2 = At(0, 0.01f);
+        foreach (string name in new[] { "thermometerObj2", "thermometerObj2_Pos1", "thermometerObj2_Pos2", "textWen1", "textWen2", "textPonit1", "textPonit2", "textPonit1_1", "textPonit2_1", "wenduji1", "point1", "point1_1", "pointerObjectA", "experObject" })
+        {
+            typeof(L_P10_ControlOne).GetField(name).SetValue(p10, Stage.Make(name));
+        }
+        p10.P10_Model_1 = Tree("model1", 0);
+        p10.P10_Model_2 = Tree("model2", 5);
+        p10.scribingObject = At(0);
+        p10.scribingObject_Pos1 = At(0.1f);
+        p10.scribingObject_Pos2 = At(-0.1f);
+        Stage.Touch(part);
+        Assert.True(Stage.Playing(p10.animObject, "L_P10_Close") && !Highlighter.flashing);
+        Stage.Run(1.9f);
+        Assert.Equal(0.02f, p10.thermometerObj1.transform.localPosition.y);
+        Assert.True(Stage.RunUntil(() => Stage.Playing(p10.animObject, "L_P10_Open"), 1.5f));
+        Assert.True(p10.thermometerObj1.transform.localPosition.y < 0.011f);
+        Assert.True(Stage.RunUntil(() => p10.P10_Model_1.layer == 5, 4));
+        Assert.Equal("5550", Layers(p10.P10_Model_1));
+        Assert.Equal("0005", Layers(p10.P10_Model_2));
+        Assert.Equal(0.01f, p10.thermometerObj1.transform.localPosition.y, 3);
+
+        Assert.True(Stage.RunUntil(() => Stage.Playing(p10.animObject2, "L_P10_Close1"), 2.6f));
+        int strokes = 0;
+        bool atEnd = false;
+        Assert.True(Stage.RunUntil(() =>
+        {
+            bool now = Vector3.Distance(p10.scribingObject.transform.localPosition, p10.scribingObject_Pos2.transform.localPosition) < 0.01f;
+            if (now && !atEnd) strokes++;
+            atEnd = now;
+            return Stage.Playing(p10.animObject2, "L_P10_Open1");
+        }, 16));
+        Assert.Equal(2, strokes);
+        Assert.True(Turned(Quaternion.identity, p10.pointerObjectA.transform.localRotation) > 1);
+        Assert.True(Stage.RunUntil(() => !L_P10_ControlOne.L_P10_isControlAll, 2.1f));
+        Stage.Run(0.1f);
+        Assert.Equal("0000", Layers(p10.P10_Model_1));
+        Assert.Equal("5555", Layers(p10.P10_Model_2));
+        Assert.True(Highlighter.flashing);
+
+        Stage.Touch(part);
+        Assert.True(Stage.Playing(p10.animObject, "L_P10_Close"));
+        Assert.True(Stage.RunUntil(() => Stage.Playing(p10.animObject, "L_P10_Open"), 2.1f));
+    }
+
+    [Fact]
+    public void P11_EachMagnetSwapsTheLayersOnce_TheNeedlesScrambleThenEaseBack()
+    {
+        GameObject bar = Lesson("P11_条形磁铁");
+        GameObject horseshoe = Stage.Solid("P11_蹄型磁铁", null, 2, 0, 10);
+        L_P11_Control p11 = Stage.Add<L_P11_Control>("p11");
+        p11.barMagnetObj = Stage.Make("bar");
+        p11.horseshoeMagnetObjet = Stage.Make("horseshoe");
+        GameObject[] compasses = { Stage.Make("compass"), Stage.Make("compass1") };
+        for (int i = 0; i < 6; i++) Stage.Make("needle", compasses[i % 2]).transform.localRotation = Quaternion.Euler(0, 0, 20 * i);
+        p11.randge = new[] { Stage.Add<L_P11_PointerRotate>("rotate") .gameObject };
+        p11.randge[0].GetComponent<L_P11_PointerRotate>().text = compasses[0];
+        p11.randge1 = new[] { Stage.Add<L_P11_PointerRotate1>("rotate1").gameObject };
+        p11.randge1[0].GetComponent<L_P11_PointerRotate1>().text1 = compasses[1];
+        Player.Frame(0.02f);
+        Transform[] needles = compasses[0].GetComponentsInChildren<Transform>(), needles1 = compasses[1].GetComponentsInChildren<Transform>();
+        Quaternion[] recorded = { needles[1].localRotation, needles[2].localRotation, needles[3].localRotation, needles1[1].localRotation };
+
+        Stage.Touch(bar);
+        Assert.Equal(0, p11.barMagnetObj.layer);
+        Assert.Equal(5, p11.horseshoeMagnetObjet.layer);
+        Assert.True(Turned(recorded[0], needles[1].localRotation) > 5 && Turned(recorded[3], needles1[1].localRotation) > 5);
+        Assert.True(Turned(recorded[2], needles[3].localRotation) < 1);
+        Quaternion scrambled = needles[1].localRotation;
+        Player.Frame(0.02f);
+        Assert.True(Turned(scrambled, needles[1].localRotation) < 2);
+        Stage.Run(12);
+        Assert.True(Turned(recorded[0], needles[1].localRotation) < 2 && Turned(recorded[3], needles1[1].localRotation) < 2);
+
+        Stage.Touch(horseshoe);
+        Assert.Equal(5, p11.barMagnetObj.layer);
+        Assert.Equal(0, p11.horseshoeMagnetObjet.layer);
+        Assert.False(L_P11_Control.L_P11_isBarMagnetControl || L_P11_Control.L_P11_isHorseshoeMagnetControl);
+    }
+
+    [Theory]
+    [InlineData(typeof(L_P12_PointerRotate), "P12_开关", "L_P12_Open")]
+    [InlineData(typeof(L_P13_PointerRotate), "P13_开关", "L_P13_Open")]
+    public void P12_P13_TheSwitchSwingsThePointersToTheReverseAndBackThenStops(Type type, string name, string open)
+    {
+        GameObject part = Lesson(name);
+        MonoBehaviour p = (MonoBehaviour)Stage.Make("pointers").AddComponent(type);
+        GameObject text = Stage.Make("text");
+        Transform needle = Stage.Make("needle", text).transform;
+        needle.localRotation = Quaternion.Euler(0, 30, 0);
+        foreach (string field in new[] { "animOpen", "openSwitch", "zfObject" }) type.GetField(field).SetValue(p, Anim(field));
+        type.GetField("text").SetValue(p, text);
+        Player.Frame(0.02f);
+        Quaternion recorded = needle.localRotation;
+
+        Stage.Touch(part);
+        Assert.True(Stage.Playing((GameObject)type.GetField("animOpen").GetValue(p), open));
+        Assert.False(Highlighter.flashing);
+        FieldInfo start = type.GetField("isControlStart");
+        float farthest = 0, back = 180;
+        Assert.True(Stage.RunUntil(() =>
+        {
+            farthest = Math.Max(farthest, Turned(recorded, needle.localRotation));
+            if (farthest > 175) back = Math.Min(back, Turned(recorded, needle.localRotation));
+            return !(bool)start.GetValue(null);
+        }, 60));
+        Assert.True(farthest > 175 && back < 5);
+        Player.Frame(0.02f);
+        Assert.True(Highlighter.flashing);
+    }
+
+    [Fact]
+    public void P14_TheSwitchRunsTheMotorUpAndDown_ReleasingTheMagnetOnTheWay()
+    {
+        GameObject part = Lesson("P14_开关");
+        L_P14_Control p14 = Stage.Add<L_P14_Control>("p14");
+        p14.switchObject = Anim("switch");
+        p14.mangetObject = Anim("magnet");
+        p14.fanObject = Stage.Make("fan");
+        Stage.Touch(part);
+        Assert.True(Stage.Playing(p14.switchObject, "L_P14_SClose"));
+        Assert.True(Stage.RunUntil(() => Stage.Playing(p14.mangetObject, "L_P14_Absorb"), 1.6f));
+        float turn = 0, fastest = 0;
+        Quaternion before = p14.fanObject.transform.rotation;
+        Func<bool> frame = () =>
+        {
+            turn = Turned(before, p14.fanObject.transform.rotation);
+            before = p14.fanObject.transform.rotation;
+            fastest = Math.Max(fastest, turn);
+            return Stage.Playing(p14.switchObject, "L_P14_SOpen");
+        };
+        Assert.True(Stage.RunUntil(frame, 7));
+        Assert.Equal(11f, fastest, 0);
+        Assert.Equal(fastest, turn, 1);
+        Stage.Run(1.96f);
+        Assert.True(Stage.Playing(p14.mangetObject, "L_P14_Absorb"));
+        Stage.Run(0.06f);
+        Assert.True(Stage.Playing(p14.mangetObject, "L_P14_Close"));
+        Assert.True(L_P14_Control.isControl_P14);
+        Assert.True(Stage.RunUntil(() => { frame(); return !L_P14_Control.isControl_P14; }, 5));
+        Assert.True(turn < 0.1f);
+        Stage.Run(0.1f);
+        Assert.Equal(before, p14.fanObject.transform.rotation);
+        Assert.True(Highlighter.flashing);
+
+        GameObject fan = Stage.Make("fan2");
+        Stage.Add<L_P14_Rotate>("rotate").fanObject = fan;
+        Player.Frame(0.02f);
+        Assert.Equal(355f, fan.transform.localEulerAngles.y, 3);
     }
 }
