@@ -242,7 +242,11 @@ public class ChemistryTests
         Assert.True(Stage.RunUntil(() => logic.faterObj1.localPosition.y == 5.66f, 1));
         float landed = Time.time, right = logic.faterObj2.localPosition.y;
         Assert.True(right < 9.58f);
-        Assert.NotNull(GameObject.Find("WFX_SmokeGrenade AlphaBlend Gray(Clone)"));
+        GameObject rightSmoke = GameObject.Find("WFX_SmokeGrenade AlphaBlend Gray(Clone)");
+        Assert.Equal(new Vector3(10, 20, 10), rightSmoke.transform.localScale);
+        rightSmoke.SetActive(false);
+        Assert.Equal(33f, GameObject.Find("WFX_SmokeGrenade AlphaBlend Gray(Clone)").transform.localEulerAngles.x, 3);
+        rightSmoke.SetActive(true);
         Stage.Run(1f);
         Assert.Equal(right, logic.faterObj2.localPosition.y);
         Assert.True(logic.huo1.activeSelf && logic.huo2.activeSelf);
