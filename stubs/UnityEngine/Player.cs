@@ -31,7 +31,7 @@ namespace UnityEngine
         internal static readonly List<Pending> invokes = new List<Pending>();
         private static readonly List<Routine> routines = new List<Routine>();
         private static Dictionary<long, Collider[]> touching = new Dictionary<long, Collider[]>();
-        private static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static double time;
 
         /// <summary>One frame: Start, Update, due invokes and coroutines, the click's OnMouseDown,
@@ -228,7 +228,7 @@ namespace UnityEngine
 
         private static MethodInfo Method(Type type, string name)
         {
-            string key = type.FullName + ":" + name;
+            (Type, string) key = (type, name);
             MethodInfo found;
             if (methods.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
