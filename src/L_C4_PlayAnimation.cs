@@ -29,8 +29,9 @@ public class L_C4_PlayAnimation : MonoBehaviour {
     //重新开始
     public void resetCheisition_C4()
     {
-        // This static flag outlives the scene load, so it is cleared explicitly.
+        // These static flags outlive the scene load, so they are cleared explicitly.
         Application.LoadLevel("DistilledWater");
         isControlWaterMove_C4 = false;
+        L_C4_MoveWater.isAirUp = false;
     }
 }

@@ -24,6 +24,9 @@ public class L_Resect : MonoBehaviour {
             // here by hand, and any new one must be added.
             Application.LoadLevel("DistilledWater");
             L_AlcoholBurner.all_control = false;
+            L_AlcoholBurner.isControl = false;
+            L_ControlUI_C2.isControl_C2 = false;
+            LogicManager.isControl_C3 = false;
             L_Bubble.receivePrebNumber = 0;
             L_Thermometer.isNum = false;
             L_FireChange.controlFrie = false;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -207,6 +208,14 @@ public class ChemistryTests
         Assert.False(L_AlcoholBurner.all_control);
         Assert.Equal(0, L_Bubble.receivePrebNumber);
         Assert.Equal("DistilledWater", Application.loadedLevelName);
+
+        // The rebuilt lesson waits for its tap.
+        Player.Frame(0.02f);
+        c = BuildC1();
+        Vector3 water = c.water.transform.position;
+        Stage.Run(1.5f);
+        Assert.Equal(0, c.bubbles.transform.childCount);
+        Assert.Equal(water, c.water.transform.position);
     }
 
     [Fact]
@@ -291,15 +300,20 @@ public class ChemistryTests
         GameObject sink = Stage.Solid("sink", null, 3, -3.1f, 0, 0.02f);
         sink.GetComponent<Collider>().isTrigger = true;
         sink.AddComponent<L_C4_Delete>();
-        L_C4_AirUp air = Stage.Add<L_C4_AirUp>("air");
-        air.matchObject = Stage.Make("match");
-        air.frieObject = Stage.Make("sparks");
-        air.frieObject.AddComponent<EllipsoidParticleEmitter>();
-        air.matchObject.SetActive(false);
-        air.frieObject.SetActive(false);
-        air.suckerObject = Stage.Make("sucker");
-        air.frostedGlassPlate = Stage.Make("glass", null, 1, 1, 0);
-        air.frostedGlassPlate.SetActive(false);
+        Func<L_C4_AirUp> makeAir = () =>
+        {
+            L_C4_AirUp made = Stage.Add<L_C4_AirUp>("air");
+            made.matchObject = Stage.Make("match");
+            made.frieObject = Stage.Make("sparks");
+            made.frieObject.AddComponent<EllipsoidParticleEmitter>();
+            made.matchObject.SetActive(false);
+            made.frieObject.SetActive(false);
+            made.suckerObject = Stage.Make("sucker");
+            made.frostedGlassPlate = Stage.Make("glass", null, 1, 1, 0);
+            made.frostedGlassPlate.SetActive(false);
+            return made;
+        };
+        L_C4_AirUp air = makeAir();
         Player.Frame(0.02f);
 
         Stage.Touch(funnel);
@@ -344,6 +358,13 @@ public class ChemistryTests
         play.resetCheisition_C4();
         Assert.False(L_C4_PlayAnimation.isControlWaterMove_C4);
         Assert.Equal("DistilledWater", Application.loadedLevelName);
+
+        // The rebuilt match, sucker and glass wait for their tap.
+        Player.Frame(0.02f);
+        air = makeAir();
+        Stage.Run(2f);
+        Assert.False(air.matchObject.activeSelf || air.frieObject.activeSelf || air.frostedGlassPlate.activeSelf);
+        Assert.Equal(Vector3.zero, air.suckerObject.transform.localPosition);
     }
 
     [Fact]

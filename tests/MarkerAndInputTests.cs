@@ -49,6 +49,7 @@ public class MarkerAndInputTests
         Assert.True(ray.plane.activeSelf);
 
         L_AlcoholBurner.all_control = L_FireChange.controlFrie = L_C4_MoveWater.isAirUp = L_P9_PointerRotate.isSwitch = true;
+        L_AlcoholBurner.isControl = L_ControlUI_C2.isControl_C2 = LogicManager.isControl_C3 = true;
         L_Bubble.receivePrebNumber = 4;
         MY_PhysucsThree_ShuXue.Cont2 = true;
         MY_PhysucsThree_ShuXue.num = 2;
@@ -57,6 +58,7 @@ public class MarkerAndInputTests
         Assert.False(ray.plane.activeSelf);
         Assert.Equal("DistilledWater", Application.loadedLevelName);
         Assert.False(L_AlcoholBurner.all_control || L_FireChange.controlFrie || L_C4_MoveWater.isAirUp || L_P9_PointerRotate.isSwitch || MY_PhysucsThree_ShuXue.Cont2);
+        Assert.False(L_AlcoholBurner.isControl || L_ControlUI_C2.isControl_C2 || LogicManager.isControl_C3);
         Assert.Equal(0, L_Bubble.receivePrebNumber + MY_PhysucsThree_ShuXue.num);
         Assert.True(MY_PhysucsThree_ShuXue.Cont1);
     }
