@@ -137,6 +137,7 @@ public class L_P10_ControlOne : MonoBehaviour {
                 animObject.GetComponent<Animator>().Play("L_P10_Open");
                 waitAnim1 -= Time.deltaTime;
                 if (waitAnim1 < 0) {
+                    waitAnim1 = 2;
                     isAnim1 = false;
                     isThermometer1 = true;
                 }

@@ -110,6 +110,8 @@ public class L_P14_Control : MonoBehaviour
 
                     L_Hight.isHightOpen = true;
                     isSwitchClose = true;
+                    number = 1;
+                    waitTime4 = 2;
                     isControl_P14 = false;
                     isMangetOpen = false;
                 }

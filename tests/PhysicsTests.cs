@@ -268,7 +268,10 @@ public class PhysicsTests
 
         Stage.Touch(part);
         Assert.True(Stage.Playing(p10.animObject, "L_P10_Close"));
-        Assert.True(Stage.RunUntil(() => Stage.Playing(p10.animObject, "L_P10_Open"), 2.1f));
+        Assert.True(Stage.RunUntil(() => Stage.Playing(p10.animObject, "L_P10_Open"), 2.4f));
+        float opened = Time.time, y = p10.thermometerObj1.transform.localPosition.y;
+        Assert.True(Stage.RunUntil(() => p10.thermometerObj1.transform.localPosition.y > y, 2.5f));
+        Assert.Equal(2f, Time.time - opened, 1);
     }
 
     [Fact]
@@ -345,31 +348,37 @@ public class PhysicsTests
         p14.switchObject = Anim("switch");
         p14.mangetObject = Anim("magnet");
         p14.fanObject = Stage.Make("fan");
-        Stage.Touch(part);
-        Assert.True(Stage.Playing(p14.switchObject, "L_P14_SClose"));
-        Assert.True(Stage.RunUntil(() => Stage.Playing(p14.mangetObject, "L_P14_Absorb"), 1.6f));
-        float turn = 0, fastest = 0;
-        Quaternion before = p14.fanObject.transform.rotation;
-        Func<bool> frame = () =>
+        // The second tap, after the first run ended, runs the same timings.
+        for (int run = 0; run < 2; run++)
         {
-            turn = Turned(before, p14.fanObject.transform.rotation);
-            before = p14.fanObject.transform.rotation;
-            fastest = Math.Max(fastest, turn);
-            return Stage.Playing(p14.switchObject, "L_P14_SOpen");
-        };
-        Assert.True(Stage.RunUntil(frame, 7));
-        Assert.Equal(11f, fastest, 0);
-        Assert.Equal(fastest, turn, 1);
-        Stage.Run(1.96f);
-        Assert.True(Stage.Playing(p14.mangetObject, "L_P14_Absorb"));
-        Stage.Run(0.06f);
-        Assert.True(Stage.Playing(p14.mangetObject, "L_P14_Close"));
-        Assert.True(L_P14_Control.isControl_P14);
-        Assert.True(Stage.RunUntil(() => { frame(); return !L_P14_Control.isControl_P14; }, 5));
-        Assert.True(turn < 0.1f);
-        Stage.Run(0.1f);
-        Assert.Equal(before, p14.fanObject.transform.rotation);
-        Assert.True(Highlighter.flashing);
+            Stage.Touch(part);
+            Assert.True(Stage.Playing(p14.switchObject, "L_P14_SClose"));
+            Assert.True(Stage.RunUntil(() => Stage.Playing(p14.mangetObject, "L_P14_Absorb"), 1.6f));
+            float turn = 0, fastest = 0, first = 0;
+            Quaternion before = p14.fanObject.transform.rotation;
+            Func<bool> frame = () =>
+            {
+                turn = Turned(before, p14.fanObject.transform.rotation);
+                before = p14.fanObject.transform.rotation;
+                if (first == 0) first = turn;
+                fastest = Math.Max(fastest, turn);
+                return Stage.Playing(p14.switchObject, "L_P14_SOpen");
+            };
+            Assert.True(Stage.RunUntil(frame, 7));
+            Assert.Equal(1f, first, 0);
+            Assert.Equal(11f, fastest, 0);
+            Assert.Equal(fastest, turn, 1);
+            Stage.Run(1.96f);
+            Assert.True(Stage.Playing(p14.mangetObject, "L_P14_Absorb"));
+            Stage.Run(0.06f);
+            Assert.True(Stage.Playing(p14.mangetObject, "L_P14_Close"));
+            Assert.True(L_P14_Control.isControl_P14);
+            Assert.True(Stage.RunUntil(() => { frame(); return !L_P14_Control.isControl_P14; }, 5));
+            Assert.True(turn < 0.1f);
+            Stage.Run(0.1f);
+            Assert.Equal(before, p14.fanObject.transform.rotation);
+            Assert.True(Highlighter.flashing);
+        }
 
         GameObject fan = Stage.Make("fan2");
         Stage.Add<L_P14_Rotate>("rotate").fanObject = fan;
