@@ -20,7 +20,7 @@ public class L_Rotate_UI : MonoBehaviour {
         }
         if (isContinue1)
         {
-            rotateObject.transform.Rotate(Vector3.right * speed * Time.deltaTime, Space.World);
+            rotateObject.transform.Rotate(Vector3.left * speed * Time.deltaTime, Space.World);
         }
 	}
 }

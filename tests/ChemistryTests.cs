@@ -90,9 +90,10 @@ public class ChemistryTests
 
         Assert.True(Stage.RunUntil(() => c.bubbles.transform.childCount > 0, 3));
         Assert.True(Stage.RunUntil(() => c.drops.transform.childCount > 0, 3));
-        Vector3 water = c.water.transform.position;
-        Stage.Run(1.2f);
-        Assert.NotEqual(water, c.water.transform.position);
+        foreach (GameObject point in c.water.GetComponent<L_WaterMove_C1>().waterPoint)
+        {
+            Assert.True(Stage.RunUntil(() => Vector3.Distance(c.water.transform.position, point.transform.position) < 0.1f, 3));
+        }
     }
 
     private sealed class C2

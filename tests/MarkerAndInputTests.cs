@@ -243,14 +243,18 @@ public class MarkerAndInputTests
         L_Rotate_UI rotate = Stage.Add<L_Rotate_UI>("rotate");
         rotate.rotateObject = model;
         rotate.speed = 50;
+        // The camera looks along +z, so the side facing it is at -z.
+        GameObject face = Stage.Make("face", model, 0, 0, -1);
         PointerEventData press = new PointerEventData(null);
-        foreach (GameObject button in new[] { Stage.Add<L_RotateLeft>("left").gameObject, Stage.Add<L_RotateDown>("down").gameObject })
+        foreach (Tuple<GameObject, Vector3> button in new[] { Tuple.Create(Stage.Add<L_RotateLeft>("left").gameObject, Vector3.left), Tuple.Create(Stage.Add<L_RotateDown>("down").gameObject, Vector3.down) })
         {
             Quaternion before = model.transform.rotation;
-            ((IPointerDownHandler)button.GetComponent<MonoBehaviour>()).OnPointerDown(press);
+            Vector3 was = face.transform.position;
+            ((IPointerDownHandler)button.Item1.GetComponent<MonoBehaviour>()).OnPointerDown(press);
             Stage.Run(0.2f);
             Assert.Equal(10, 2 * Math.Acos(Math.Abs((Quaternion.Inverse(before) * model.transform.rotation).w)) * 180 / Math.PI, 2);
-            ((IPointerUpHandler)button.GetComponent<MonoBehaviour>()).OnPointerUp(press);
+            Assert.True(Vector3.Dot(face.transform.position - was, button.Item2) > 0.15f);
+            ((IPointerUpHandler)button.Item1.GetComponent<MonoBehaviour>()).OnPointerUp(press);
             before = model.transform.rotation;
             Stage.Run(0.2f);
             Assert.Equal(before, model.transform.rotation);

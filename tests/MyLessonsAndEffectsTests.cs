@@ -57,15 +57,18 @@ public class MyLessonsAndEffectsTests
         Assert.True(Stage.Playing(ball, "MY_PhysicsTwoAni1"));
         Assert.True(boxes[0].activeSelf);
         Assert.Equal(ball.GetComponent<Animator>(), MY_PhusicsTwoAni.GunDong);
-        for (int i = 0; i < 4; i++)
+        foreach (bool touch in new[] { true, false })
         {
-            ball.transform.position = new Vector3(3, 0, 10);
-            if (i % 2 == 0) Stage.Touch(texts[i]);
-            else Stage.Click(texts[i]);
-            Assert.Equal(i, MY_Ray.ShuZhi);
-            Assert.True(Stage.Playing(ball, "666"));
-            Assert.Equal(start.transform.position, ball.transform.position);
-            for (int b = 0; b < 4; b++) Assert.Equal(b == i, boxes[b].activeSelf);
+            for (int i = 0; i < 4; i++)
+            {
+                ball.transform.position = new Vector3(3, 0, 10);
+                if (touch) Stage.Touch(texts[i]);
+                else Stage.Click(texts[i]);
+                Assert.Equal(i, MY_Ray.ShuZhi);
+                Assert.True(Stage.Playing(ball, "666"));
+                Assert.Equal(start.transform.position, ball.transform.position);
+                for (int b = 0; b < 4; b++) Assert.Equal(b == i, boxes[b].activeSelf);
+            }
         }
         Stage.Touch(texts[2]);
         Stage.Touch(ball);

@@ -193,7 +193,10 @@ public class PhysicsTests
         Assert.True(there < -1 && SignedZ(p9.pointerObjectA) < -1);
         Assert.True(Stage.RunUntil(() => p9.scribingObject.transform.position.x < -9.5f, 2));
         Assert.True(SignedZ(p9.pointerObjectV) > there + 10);
-        Assert.True(p9.lightObject.GetComponent<Light>().intensity > 0);
+        // The slider steps 0.3 a frame and turns within 0.1 of each end, at 9.9 and -9.9. The
+        // intensity sums -numb / 15 * dt: (-(9.7 + ... + 0.1) + (19.6 + ... + 0.1)) / 750.
+        Player.Frame(0.02f);
+        Assert.Equal((-161.7f + 650.1f) / 750, p9.lightObject.GetComponent<Light>().intensity, 3);
         Assert.True(Stage.RunUntil(() => !L_P9_PointerRotate.isSwitch, 3));
         Assert.True(p9.scribingObject.transform.position.x < -9.5f);
         Player.Frame(0.02f);
