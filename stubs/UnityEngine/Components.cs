@@ -66,7 +66,6 @@ namespace UnityEngine
         internal Material(Material source) { color = source.color; floats = new Dictionary<int, float>(source.floats); }
 
         public void SetFloat(int nameID, float value) { floats[nameID] = value; }
-        public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
         public float GetFloat(int nameID) { float v; return floats.TryGetValue(nameID, out v) ? v : 0f; }
         public float GetFloat(string name) { return GetFloat(Shader.PropertyToID(name)); }
     }

@@ -17,7 +17,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
@@ -67,7 +66,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
@@ -101,7 +99,6 @@ namespace UnityEngine
                 {
                     best = near;
                     hitInfo.collider = c;
-                    hitInfo.distance = near;
                 }
             }
             return hitInfo.collider != null;
