@@ -47,9 +47,9 @@ namespace UnityEngine
             set { own = value; }
         }
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component CloneFor()
         {
-            Renderer r = (Renderer)base.CloneFor(owner);
+            Renderer r = (Renderer)base.CloneFor();
             r.own = own != null ? new Material(own) : null;
             return r;
         }
@@ -96,9 +96,9 @@ namespace UnityEngine
         public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component CloneFor()
         {
-            Animator a = (Animator)base.CloneFor(owner);
+            Animator a = (Animator)base.CloneFor();
             a.bools = new Dictionary<string, bool>(bools);
             a.ints = new Dictionary<string, int>(ints);
             return a;
@@ -130,9 +130,9 @@ namespace UnityEngine
 
         public bool IsPlaying(string name) { return playing == name; }
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component CloneFor()
         {
-            Animation a = (Animation)base.CloneFor(owner);
+            Animation a = (Animation)base.CloneFor();
             a.queue = new List<string>(queue);
             return a;
         }

@@ -108,14 +108,7 @@ namespace UnityEngine
             if (activeInHierarchy) Player.Awaken(c);
         }
 
-        public T GetComponent<T>()
-        {
-            foreach (Component c in components)
-            {
-                if (!c.destroyed && c is T found) return found;
-            }
-            return default(T);
-        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
         {
@@ -226,7 +219,7 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
 
         /// <summary>A copy for a clone of this component's object; engine state starts afresh.</summary>
-        internal virtual Component CloneFor(GameObject owner)
+        internal virtual Component CloneFor()
         {
             Component c = (Component)MemberwiseClone();
             c.go = null;
@@ -252,9 +245,9 @@ namespace UnityEngine
             }
         }
 
-        internal override Component CloneFor(GameObject owner)
+        internal override Component CloneFor()
         {
-            Behaviour b = (Behaviour)base.CloneFor(owner);
+            Behaviour b = (Behaviour)base.CloneFor();
             b.awoken = false;
             return b;
         }
@@ -270,7 +263,7 @@ namespace UnityEngine
 
         /// <summary>As in the engine: public fields are copied into a fresh instance, private
         /// fields start from their initial values.</summary>
-        internal override Component CloneFor(GameObject owner)
+        internal override Component CloneFor()
         {
             MonoBehaviour copy = (MonoBehaviour)Activator.CreateInstance(GetType(), true);
             for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
@@ -408,6 +401,6 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-        internal override Component CloneFor(GameObject owner) { throw new InvalidOperationException(); }
+        internal override Component CloneFor() { throw new InvalidOperationException(); }
     }
 }

@@ -280,7 +280,7 @@ namespace UnityEngine
             copy.transform.localScale = source.transform.localScale;
             for (int i = 1; i < source.components.Count; i++)
             {
-                Component c = source.components[i].CloneFor(copy);
+                Component c = source.components[i].CloneFor();
                 c.go = copy;
                 copy.components.Add(c);
             }
