@@ -252,7 +252,7 @@ public class MarkerAndInputTests
             Vector3 was = face.transform.position;
             ((IPointerDownHandler)button.Item1.GetComponent<MonoBehaviour>()).OnPointerDown(press);
             Stage.Run(0.2f);
-            Assert.Equal(10, 2 * Math.Acos(Math.Abs((Quaternion.Inverse(before) * model.transform.rotation).w)) * 180 / Math.PI, 2);
+            Assert.Equal(10, Stage.Turned(before, model.transform.rotation), 2);
             Assert.True(Vector3.Dot(face.transform.position - was, button.Item2) > 0.15f);
             ((IPointerUpHandler)button.Item1.GetComponent<MonoBehaviour>()).OnPointerUp(press);
             before = model.transform.rotation;

@@ -162,12 +162,6 @@ public class PhysicsTests
         Assert.True(p8.linRight[4].activeSelf);
     }
 
-    /// <summary>Degrees turned from one rotation to another.</summary>
-    private static float Turned(Quaternion from, Quaternion to)
-    {
-        return (float)(2 * Math.Acos(Math.Min(1, Math.Abs((Quaternion.Inverse(from) * to).w))) * 180 / Math.PI);
-    }
-
     private static float SignedZ(GameObject go)
     {
         float z = go.transform.localEulerAngles.z;
@@ -262,7 +256,7 @@ public class PhysicsTests
             return Stage.Playing(p10.animObject2, "L_P10_Open1");
         }, 16));
         Assert.Equal(2, strokes);
-        Assert.True(Turned(Quaternion.identity, p10.pointerObjectA.transform.localRotation) > 1);
+        Assert.True(Stage.Turned(Quaternion.identity, p10.pointerObjectA.transform.localRotation) > 1);
         Assert.True(Stage.RunUntil(() => !L_P10_ControlOne.L_P10_isControlAll, 2.1f));
         Stage.Run(0.1f);
         Assert.Equal("0000", Layers(p10.P10_Model_1));
@@ -298,13 +292,13 @@ public class PhysicsTests
         Stage.Touch(bar);
         Assert.Equal(0, p11.barMagnetObj.layer);
         Assert.Equal(5, p11.horseshoeMagnetObjet.layer);
-        Assert.True(Turned(recorded[0], needles[1].localRotation) > 5 && Turned(recorded[3], needles1[1].localRotation) > 5);
-        Assert.True(Turned(recorded[2], needles[3].localRotation) < 1);
+        Assert.True(Stage.Turned(recorded[0], needles[1].localRotation) > 5 && Stage.Turned(recorded[3], needles1[1].localRotation) > 5);
+        Assert.True(Stage.Turned(recorded[2], needles[3].localRotation) < 1);
         Quaternion scrambled = needles[1].localRotation;
         Player.Frame(0.02f);
-        Assert.True(Turned(scrambled, needles[1].localRotation) < 2);
+        Assert.True(Stage.Turned(scrambled, needles[1].localRotation) < 2);
         Stage.Run(12);
-        Assert.True(Turned(recorded[0], needles[1].localRotation) < 2 && Turned(recorded[3], needles1[1].localRotation) < 2);
+        Assert.True(Stage.Turned(recorded[0], needles[1].localRotation) < 2 && Stage.Turned(recorded[3], needles1[1].localRotation) < 2);
 
         Stage.Touch(horseshoe);
         Assert.Equal(5, p11.barMagnetObj.layer);
@@ -334,8 +328,8 @@ public class PhysicsTests
         float farthest = 0, back = 180;
         Assert.True(Stage.RunUntil(() =>
         {
-            farthest = Math.Max(farthest, Turned(recorded, needle.localRotation));
-            if (farthest > 175) back = Math.Min(back, Turned(recorded, needle.localRotation));
+            farthest = Math.Max(farthest, Stage.Turned(recorded, needle.localRotation));
+            if (farthest > 175) back = Math.Min(back, Stage.Turned(recorded, needle.localRotation));
             return !(bool)start.GetValue(null);
         }, 60));
         Assert.True(farthest > 175 && back < 5);
@@ -361,7 +355,7 @@ public class PhysicsTests
             Quaternion before = p14.fanObject.transform.rotation;
             Func<bool> frame = () =>
             {
-                turn = Turned(before, p14.fanObject.transform.rotation);
+                turn = Stage.Turned(before, p14.fanObject.transform.rotation);
                 before = p14.fanObject.transform.rotation;
                 if (first == 0) first = turn;
                 fastest = Math.Max(fastest, turn);

@@ -114,6 +114,12 @@ public static class Stage
         Player.Frame(0.02f);
     }
 
+    /// <summary>Degrees turned from one rotation to another.</summary>
+    public static float Turned(Quaternion from, Quaternion to)
+    {
+        return (float)(2 * Math.Acos(Math.Min(1, Math.Abs((Quaternion.Inverse(from) * to).w))) * 180 / Math.PI);
+    }
+
     public static bool Playing(GameObject go, string state)
     {
         return go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
