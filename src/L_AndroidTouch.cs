@@ -131,10 +131,10 @@ public class L_AndroidTouch : MonoBehaviour {
             }
             else if(Input.touchCount>1) //如果同时触碰两个手指执行下面
             {
-                // These stay zero unless that finger moved this frame. A still finger then counts
-                // as at the origin in the distance test and adds no delta.
-                Vector2 poldPosition1 = new Vector2();
-                Vector2 poldPosition2 = new Vector2();
+                // Both fingers' positions are read every frame; a finger that did not move adds
+                // no delta.
+                Vector2 poldPosition1 = Input.GetTouch(0).position;
+                Vector2 poldPosition2 = Input.GetTouch(1).position;
 
                 Vector2 deltaPosition1 = new Vector2();
                 Vector2 deltaPosition2 = new Vector2();
@@ -170,7 +170,7 @@ public class L_AndroidTouch : MonoBehaviour {
                     
                 }
 
-                // Stored every two-finger frame, including zeros for fingers that did not move.
+                // Stored every two-finger frame, still fingers included.
                 oposition1 = poldPosition1;
                 oposition2 = poldPosition2;
 
@@ -178,19 +178,18 @@ public class L_AndroidTouch : MonoBehaviour {
                 {
                     if (mainCamera.transform.localScale.x< mainCamera.transform.localScale.x+1f)
                     {
-                        // Each axis grows by direction × deltaTime × 0.1 × (|x1+x2| + |y1+y2|).
-                        // Deltas (10,5) and (10,5) at deltaTime 0.02 add 0.06. Deltas (10,0) and
-                        // (-10,0) cancel and add nothing.
+                        // Each axis grows by direction × deltaTime × 0.1 × (|x2−x1| + |y2−y1|),
+                        // the change in the fingers' spread. Deltas (10,0) and (-10,0) at deltaTime
+                        // 0.02 add 0.04; deltas (10,5) and (10,5) move together and add nothing.
                         mainCamera.transform.localScale = new Vector3(mainCamera.transform.localScale.x + isforward * Time.deltaTime * 0.1f *
-               (Mathf.Abs(deltaPosition2.x + deltaPosition1.x) + Mathf.Abs(deltaPosition1.y + deltaPosition2.y)),
+               (Mathf.Abs(deltaPosition2.x - deltaPosition1.x) + Mathf.Abs(deltaPosition2.y - deltaPosition1.y)),
                mainCamera.transform.localScale.y + isforward * Time.deltaTime * 0.1f *
-               (Mathf.Abs(deltaPosition2.x + deltaPosition1.x) + Mathf.Abs(deltaPosition1.y + deltaPosition2.y)),
+               (Mathf.Abs(deltaPosition2.x - deltaPosition1.x) + Mathf.Abs(deltaPosition2.y - deltaPosition1.y)),
                mainCamera.transform.localScale.z + isforward * Time.deltaTime * 0.1f *
-               (Mathf.Abs(deltaPosition2.x + deltaPosition1.x) + Mathf.Abs(deltaPosition1.y + deltaPosition2.y)));
+               (Mathf.Abs(deltaPosition2.x - deltaPosition1.x) + Mathf.Abs(deltaPosition2.y - deltaPosition1.y)));
 
                         // For a start scale of 0.3 or less, limits scale with objX. With objX 0.2,
-                        // the floor is 0.05 and the check above is 0.7, which resets to about
-                        // 0.42.
+                        // the floor is 0.05 and the ceiling 0.7.
                         if (objX - 0.3f <= 0)
                         {
                             if (mainCamera.transform.localScale.x < objX - 0.3f / (0.4f / objX))
@@ -199,7 +198,7 @@ public class L_AndroidTouch : MonoBehaviour {
                             }
                             if (mainCamera.transform.localScale.x > objX + 1f / (0.4f / objX))
                             {
-                                mainCamera.transform.localScale = new Vector3(objX + 1f / (0.9f / objX), objY + 1f / (0.9f / objX), objZ + 1f / (0.9f / objX));
+                                mainCamera.transform.localScale = new Vector3(objX + 1f / (0.4f / objX), objY + 1f / (0.4f / objX), objZ + 1f / (0.4f / objX));
                             }
 
                         }

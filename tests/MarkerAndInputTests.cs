@@ -213,9 +213,25 @@ public class MarkerAndInputTests
         Stage.Reset();
         cam = TouchCamera(0.2f);
         Pinch(true, 3);
-        Assert.Equal(0.2f + 0.2f / 0.9f, cam.transform.localScale.x, 3);
+        Assert.Equal(0.7f, cam.transform.localScale.x, 3);
         Pinch(false, 20);
         Assert.Equal(0.05f, cam.transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void J25_APinchZoomsByTheChangeInSpread_WhicheverFingerMoves()
+    {
+        // Both fingers move apart, symmetrically.
+        GameObject cam = TouchCamera(1);
+        Touches(Finger(400, 100, -100, 0), Finger(700, 100, 100, 0));
+        Assert.Equal(1.4f, cam.transform.localScale.x, 3);
+
+        // The first finger rests while the second moves away from it, toward the screen's origin.
+        Stage.Reset();
+        cam = TouchCamera(1);
+        Touches(Finger(1000, 100, 0, 0, TouchPhase.Stationary), Finger(800, 100, -100, 0));
+        Touches(Finger(1000, 100, 0, 0, TouchPhase.Stationary), Finger(700, 100, -100, 0));
+        Assert.Equal(1.4f, cam.transform.localScale.x, 3);
     }
 
     [Fact]
