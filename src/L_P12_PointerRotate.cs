@@ -84,13 +84,16 @@ public class L_P12_PointerRotate : MonoBehaviour {
 
         //指针旋转
         if (texts == true) {
+            bool arrived = true;
             for (int o = 0; o <objList.Count; o++) {
                 //得到值
                 number = Quaternion.Euler(objList[o].transform.localEulerAngles.x,m + recordList[o],objList[o].transform.localEulerAngles.z);
                 //插值法使得旋转
                 objList[o].transform.localRotation = Quaternion.Slerp(objList[o].localRotation,number,Time.deltaTime*0.5f);
                 //得出值大小
-                if (Vector3.Angle(new Vector3(objList[o].transform.localRotation.x,objList[o].transform.localRotation.y,objList[o].transform.localRotation.z),new Vector3(number.x,number.y,number.z)) < 0.5f) {
+                arrived = arrived && Quaternion.Angle(objList[o].localRotation, number) < 0.5f;
+                // Arrival counts once every pointer has reached its reading.
+                if (arrived && o == objList.Count - 1) {
                     if (m == 180) {
                         isClose = true;
                     }

@@ -337,6 +337,28 @@ public class PhysicsTests
         Assert.True(Highlighter.flashing);
     }
 
+    [Theory]
+    [InlineData(typeof(L_P12_PointerRotate), "P12_开关", "L_P12_zheng")]
+    [InlineData(typeof(L_P13_PointerRotate), "P13_开关", "L_P13_Close")]
+    public void P12_P13_TheReverseStepWaitsUntilEveryPointerReachesItsReading(Type type, string name, string reversed)
+    {
+        GameObject part = Lesson(name);
+        MonoBehaviour p = (MonoBehaviour)Stage.Make("pointers").AddComponent(type);
+        GameObject text = Stage.Make("text");
+        foreach (string field in new[] { "animOpen", "openSwitch", "zfObject" }) type.GetField(field).SetValue(p, Anim(field));
+        type.GetField("text").SetValue(p, text);
+        Transform[] needles = new Transform[4];
+        for (int i = 0; i < needles.Length; i++) (needles[i] = Stage.Make("needle", text).transform).localRotation = Quaternion.Euler(0, 40 * i, 0);
+        Player.Frame(0.02f);
+        // Start turned each needle at random about z; they lie flat again, the first near its
+        // reversed reading and far from its own.
+        for (int i = 0; i < needles.Length; i++) needles[i].localRotation = Quaternion.Euler(0, i == 0 ? 170 : 40 * i, 0);
+
+        Stage.Touch(part);
+        Assert.True(Stage.RunUntil(() => Stage.Playing((GameObject)type.GetField("zfObject").GetValue(p), reversed), 30));
+        for (int i = 0; i < needles.Length; i++) Assert.True(Stage.Turned(Quaternion.Euler(0, 40 * i, 0), needles[i].localRotation) > 179, "needle " + i);
+    }
+
     [Fact]
     public void P14_TheSwitchRunsTheMotorUpAndDown_ReleasingTheMagnetOnTheWay()
     {

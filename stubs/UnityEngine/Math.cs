@@ -112,6 +112,13 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) { return From(System.Numerics.Quaternion.Inverse(q.Num)); }
 
+        /// <summary>Degrees turned from one rotation to the other; q and -q are the same rotation.</summary>
+        public static float Angle(Quaternion a, Quaternion b)
+        {
+            float dot = System.Math.Min(1f, System.Math.Abs(N.Quaternion.Dot(a.Num, b.Num)));
+            return (float)(2 * System.Math.Acos(dot) * 180.0 / System.Math.PI);
+        }
+
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
             return From(System.Numerics.Quaternion.Concatenate(b.Num, a.Num));
