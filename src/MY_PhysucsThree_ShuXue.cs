@@ -69,11 +69,14 @@ public class MY_PhysucsThree_ShuXue : MonoBehaviour
         FaMa3.SetActive(false);
         FaMa4.SetActive(false);
 
-        // Starts at stage one with both counters cleared, because the statics keep their values
-        // from any earlier scene.
+        // Starts at stage one with the other stages off and every counter cleared, because the
+        // statics keep their values from any earlier scene.
         Cont1 = true;
+        Cont2 = false;
+        Cont3 = false;
         num = 0;
         num2 = 0;
+        num3 = 0;
     }
 
     private void Update()

@@ -90,6 +90,9 @@ public class MyLessonsAndEffectsTests
         GameObject[] hooks = { three.gouzi1, three.gouzi2, three.gouzi3 };
         string[] clips = { "MY_PhysicsThree_Ani", "MY_PhysicsThree_Ani2", "MY_PhysicsThree_Ani3" };
         string[] events = { "Ani1Fase", "Ani2Fase", "Ani3Fase" };
+        // The scene was reloaded while stage three played its clip; the statics still say so.
+        MY_PhysucsThree_ShuXue.Cont3 = true;
+        MY_PhysucsThree_ShuXue.num3 = 2;
 
         for (int round = 0; round < 2; round++)
         {
