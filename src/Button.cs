@@ -22,7 +22,7 @@ public class Button : MonoBehaviour {
 		yield return new WaitForSeconds(0.4f);
 
 		float distance = -10f;
-		Vector3 effectPos = objectToAnimate.TransformPoint (objectToAnimate.forward * distance);
+		Vector3 effectPos = objectToAnimate.TransformPoint (Vector3.forward * distance);
 		effectPos.y += 1.2f;
 		// These offsets apply in world space after the point is transformed.
 		effectPos.x -= 1.5f;		

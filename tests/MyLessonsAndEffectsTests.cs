@@ -305,5 +305,11 @@ public class MyLessonsAndEffectsTests
         float made = Time.time;
         Assert.True(Stage.RunUntil(() => clone == null, 1.2f));
         Assert.Equal(1f, Time.time - made, 1);
+
+        // Turned a quarter about y, the object faces +x, so the effect comes 10 behind it on x.
+        button.objectToAnimate.rotation = Quaternion.Euler(0, 90, 0);
+        Stage.Click(button.gameObject);
+        Assert.True(Stage.RunUntil(() => GameObject.Find("effect(Clone)") != null, 0.5f));
+        Assert.Equal(new Vector3(-11.5f, 1.2f, 50).ToString(), GameObject.Find("effect(Clone)").transform.position.ToString());
     }
 }
