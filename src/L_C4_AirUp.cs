@@ -73,6 +73,7 @@ public class L_C4_AirUp : MonoBehaviour {
                 {
                     matchObject.SetActive(false);
                     frieObject.SetActive(false);
+                    isFrie = false;
                     isOther=true;
                 }
 

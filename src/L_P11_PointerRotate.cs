@@ -57,8 +57,7 @@ public class L_P11_PointerRotate : MonoBehaviour
     }
     public void chu()
     {
-        // The limit Count - 1 leaves the last needle unscrambled.
-        for (int i = 0; i < objList.Count - 1; i++)
+        for (int i = 0; i < objList.Count; i++)
         {
             objList[i].transform.localRotation = Quaternion.Euler(objList[i].transform.localEulerAngles.x, objList[i].transform.localEulerAngles.y, Random.Range(0, 360));
         }

@@ -49,8 +49,7 @@ public class L_P11_PointerRotate1 : MonoBehaviour
     }
     public void chu1()
     {
-        // The last needle is skipped here too.
-        for (int i = 0; i < objList1.Count - 1; i++)
+        for (int i = 0; i < objList1.Count; i++)
         {
             objList1[i].transform.localRotation = Quaternion.Euler(objList1[i].transform.localEulerAngles.x, objList1[i].transform.localEulerAngles.y, Random.Range(0, 360));
         }

@@ -17,7 +17,7 @@ public class L_WaterDown : MonoBehaviour
 	void Start ()
 	{
 	    // waterUpscale is not read from the scene and starts at zero.
-	    waterDscale = water_Down.transform.localScale.y;
+	    waterDscale = water_Down.transform.localScale.z;
 	}
 
     // Update is called once per frame

@@ -76,7 +76,7 @@ public class LogicManager : MonoBehaviour
                 // 5.66.
                 faterObj1.localPosition = new Vector3(faterObj1.localPosition.x, 5.66f, faterObj1.localPosition.z);
                 leftEffect = Instantiate(Resources.Load("WFX_SmokeGrenade AlphaBlend Gray"), effObjPos1.position, Quaternion.identity) as GameObject;
-                leftEffect.transform.localRotation = Quaternion.Euler(33, image3.transform.localRotation.y, image3.transform.localRotation.z);//特效的旋转,参照图片的transform
+                leftEffect.transform.localRotation = Quaternion.Euler(33, image3.transform.localEulerAngles.y, image3.transform.localEulerAngles.z);//特效的旋转,参照图片的transform
                 effLoop = true;
             }
             //经过特效对象实例化，瓶子再次以不同的速度运动。
@@ -84,7 +84,7 @@ public class LogicManager : MonoBehaviour
             {
                 faterObj2.localPosition = new Vector3(faterObj2.localPosition.x, 9.58f, faterObj2.localPosition.z);
                 rightEffect = Instantiate(Resources.Load("WFX_SmokeGrenade AlphaBlend Gray"), effObjPos2.position, Quaternion.identity) as GameObject;
-                rightEffect.transform.Rotate(33, image3.transform.localRotation.y, image3.transform.localRotation.z, Space.Self);
+                rightEffect.transform.Rotate(33, image3.transform.localEulerAngles.y, image3.transform.localEulerAngles.z, Space.Self);
                 // Only the right smoke effect is enlarged.
                 rightEffect.transform.localScale = new Vector3(10, 20, 10);
                 effLoop2 = true;
@@ -119,7 +119,7 @@ public class LogicManager : MonoBehaviour
             }
 
             //第二瓶子运动一会进行实例化气泡
-            if (rightNumberTime >= 0.3f)
+            if (rightNumberTime >= 0.3f && UIManager.instance.rightInstan == false)
             {
                 objs2 = Instantiate(prefabObj, faterObj2.transform.position, Quaternion.identity);
                 objs2.transform.parent = faterObj2.transform;
@@ -183,8 +183,7 @@ public class LogicManager : MonoBehaviour
                 eyeFlareRight.SetActive(true);
             }
         }
-        // This runs every frame while the flag is set, so it also removes bubbles spawned after
-        // the tip.
+        // This runs every frame while the flag is set; no bubbles spawn after the tip.
         if (UIManager.instance.leftInstan == true)
         {
             for (int i = 0; i < UIManager.instance.objList.Count; i++)

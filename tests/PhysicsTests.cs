@@ -293,7 +293,7 @@ public class PhysicsTests
         Assert.Equal(0, p11.barMagnetObj.layer);
         Assert.Equal(5, p11.horseshoeMagnetObjet.layer);
         Assert.True(Stage.Turned(recorded[0], needles[1].localRotation) > 5 && Stage.Turned(recorded[3], needles1[1].localRotation) > 5);
-        Assert.True(Stage.Turned(recorded[2], needles[3].localRotation) < 1);
+        Assert.True(Stage.Turned(recorded[2], needles[3].localRotation) > 5);
         Quaternion scrambled = needles[1].localRotation;
         Player.Frame(0.02f);
         Assert.True(Stage.Turned(scrambled, needles[1].localRotation) < 2);
