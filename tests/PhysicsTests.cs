@@ -306,19 +306,28 @@ public class PhysicsTests
         Assert.False(L_P11_Control.L_P11_isBarMagnetControl || L_P11_Control.L_P11_isHorseshoeMagnetControl);
     }
 
+    /// <summary>The P12 or P13 pointer script with its clips and a dial of needles at these yaws,
+    /// after its Start.</summary>
+    private static Transform[] Pointers(Type type, out MonoBehaviour p, params float[] yaws)
+    {
+        p = (MonoBehaviour)Stage.Make("pointers").AddComponent(type);
+        GameObject text = Stage.Make("text");
+        Transform[] needles = Array.ConvertAll(yaws, yaw => Stage.Make("needle", text).transform);
+        for (int i = 0; i < yaws.Length; i++) needles[i].localRotation = Quaternion.Euler(0, yaws[i], 0);
+        foreach (string field in new[] { "animOpen", "openSwitch", "zfObject" }) type.GetField(field).SetValue(p, Anim(field));
+        type.GetField("text").SetValue(p, text);
+        Player.Frame(0.02f);
+        return needles;
+    }
+
     [Theory]
     [InlineData(typeof(L_P12_PointerRotate), "P12_开关", "L_P12_Open")]
     [InlineData(typeof(L_P13_PointerRotate), "P13_开关", "L_P13_Open")]
     public void P12_P13_TheSwitchSwingsThePointersToTheReverseAndBackThenStops(Type type, string name, string open)
     {
         GameObject part = Lesson(name);
-        MonoBehaviour p = (MonoBehaviour)Stage.Make("pointers").AddComponent(type);
-        GameObject text = Stage.Make("text");
-        Transform needle = Stage.Make("needle", text).transform;
-        needle.localRotation = Quaternion.Euler(0, 30, 0);
-        foreach (string field in new[] { "animOpen", "openSwitch", "zfObject" }) type.GetField(field).SetValue(p, Anim(field));
-        type.GetField("text").SetValue(p, text);
-        Player.Frame(0.02f);
+        MonoBehaviour p;
+        Transform needle = Pointers(type, out p, 30)[0];
         Quaternion recorded = needle.localRotation;
 
         Stage.Touch(part);
@@ -343,13 +352,8 @@ public class PhysicsTests
     public void P12_P13_TheReverseStepWaitsUntilEveryPointerReachesItsReading(Type type, string name, string reversed)
     {
         GameObject part = Lesson(name);
-        MonoBehaviour p = (MonoBehaviour)Stage.Make("pointers").AddComponent(type);
-        GameObject text = Stage.Make("text");
-        foreach (string field in new[] { "animOpen", "openSwitch", "zfObject" }) type.GetField(field).SetValue(p, Anim(field));
-        type.GetField("text").SetValue(p, text);
-        Transform[] needles = new Transform[4];
-        for (int i = 0; i < needles.Length; i++) (needles[i] = Stage.Make("needle", text).transform).localRotation = Quaternion.Euler(0, 40 * i, 0);
-        Player.Frame(0.02f);
+        MonoBehaviour p;
+        Transform[] needles = Pointers(type, out p, 0, 40, 80, 120);
         // Start turned each needle at random about z; they lie flat again, the first near its
         // reversed reading and far from its own.
         for (int i = 0; i < needles.Length; i++) needles[i].localRotation = Quaternion.Euler(0, i == 0 ? 170 : 40 * i, 0);
