@@ -26,7 +26,7 @@ public class Button : MonoBehaviour {
 		effectPos.y += 1.2f;
 		// These offsets apply in world space after the point is transformed.
 		effectPos.x -= 1.5f;		
-		Transform effect = (Transform)Instantiate (effectToPlay,effectPos,Quaternion.identity);
+		Transform effect = Instantiate (effectToPlay,effectPos,Quaternion.identity);
 		// The clone removes itself once its particle system's duration has passed.
 		effect.gameObject.AddComponent<EffectSelfDestruct>();	
 		

@@ -109,7 +109,7 @@ public class L_C4_MoveWater : MonoBehaviour {
             {
                 // Needs at least two waypoints, since the drop spawns at waterPoint[1] and copies
                 // its scale.
-                acceptPrefabObjec = Instantiate(prefabObject, waterPoint[1].transform.position, Quaternion.identity) as GameObject;
+                acceptPrefabObjec = Instantiate(prefabObject, waterPoint[1].transform.position, Quaternion.identity);
                     acceptPrefabObjec.name = "waterDrop";
                     acceptPrefabObjec.transform.parent = prefabParent.transform;
                     acceptPrefabObjec.transform.localScale = waterPoint[1].transform.localScale;				

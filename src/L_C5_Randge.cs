@@ -31,7 +31,7 @@ public class L_C5_Randge : MonoBehaviour {
 			time-=Time.deltaTime;
 			if(time<0) {
 				number++;
-			     acceptPrefab = Instantiate(prefabObject) as GameObject;
+			     acceptPrefab = Instantiate(prefabObject);
 			             acceptPrefab.AddComponent<L_C5_Move>();
 			     acceptPrefab.transform.parent = parentObject.transform;
 			     // Each particle gets a random offset within ±0.5 on x and z, at the parent's own

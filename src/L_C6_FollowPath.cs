@@ -46,7 +46,7 @@ public class L_C6_FollowPath : MonoBehaviour {
 					number++;      
 					//设置水滴的预设物体为活动的
 					prefabObject.SetActive(true);    
-					accptPrefab = Instantiate(prefabObject) as GameObject;
+					accptPrefab = Instantiate(prefabObject);
 			                      // L_C6_Trigger destroys only objects with this exact name.
 			                      accptPrefab.name="C6_Water";
 					accptPrefab.transform.parent = prefabParent.transform;                                             
