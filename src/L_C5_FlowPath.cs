@@ -53,7 +53,7 @@ public class L_C5_FlowPath : MonoBehaviour {
 	private void redFrieF() {
 		// Skipped if isRedFrie was cleared during the 2 s wait.
 		if(L_C5_FlowPath.isRedFrie) {
-			frieH.gameObject.SetActive(false);
+			frieH.SetActive(false);
 			redFrie.SetActive(true);
 			isCupperOxide=true;
 			Invoke("cupperOxideF",2);

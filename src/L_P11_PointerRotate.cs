@@ -47,7 +47,7 @@ public class L_P11_PointerRotate : MonoBehaviour
         {
             for (int i = 0; i < objList.Count; i++)
             {
-                Quaternion qua = Quaternion.Euler(objList[i].transform.localEulerAngles.x, objList[i].transform.localEulerAngles.y, recordList[i]);
+                Quaternion qua = Quaternion.Euler(objList[i].localEulerAngles.x, objList[i].localEulerAngles.y, recordList[i]);
                 // Slerp with 0.5 times deltaTime approaches the recorded angle gradually and never
                 // quite reaches it.
                 objList[i].localRotation = Quaternion.Slerp(objList[i].localRotation, qua, Time.deltaTime * 0.5f);
@@ -59,7 +59,7 @@ public class L_P11_PointerRotate : MonoBehaviour
     {
         for (int i = 0; i < objList.Count; i++)
         {
-            objList[i].transform.localRotation = Quaternion.Euler(objList[i].transform.localEulerAngles.x, objList[i].transform.localEulerAngles.y, Random.Range(0, 360));
+            objList[i].localRotation = Quaternion.Euler(objList[i].localEulerAngles.x, objList[i].localEulerAngles.y, Random.Range(0, 360));
         }
     }
 }

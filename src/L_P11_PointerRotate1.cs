@@ -42,7 +42,7 @@ public class L_P11_PointerRotate1 : MonoBehaviour
         {
             for (int i = 0; i < objList1.Count; i++)
             {
-                Quaternion qua = Quaternion.Euler(objList1[i].transform.localEulerAngles.x, objList1[i].transform.localEulerAngles.y, recordList1[i]);
+                Quaternion qua = Quaternion.Euler(objList1[i].localEulerAngles.x, objList1[i].localEulerAngles.y, recordList1[i]);
                 objList1[i].localRotation = Quaternion.Slerp(objList1[i].localRotation, qua, Time.deltaTime * 0.5f);
             }
         }
@@ -51,7 +51,7 @@ public class L_P11_PointerRotate1 : MonoBehaviour
     {
         for (int i = 0; i < objList1.Count; i++)
         {
-            objList1[i].transform.localRotation = Quaternion.Euler(objList1[i].transform.localEulerAngles.x, objList1[i].transform.localEulerAngles.y, Random.Range(0, 360));
+            objList1[i].localRotation = Quaternion.Euler(objList1[i].localEulerAngles.x, objList1[i].localEulerAngles.y, Random.Range(0, 360));
         }
     }
 }

@@ -54,7 +54,7 @@ public class L_P12_PointerRotate : MonoBehaviour {
         //初始化时的指针位置初始化
         for (int o=0;o<objList.Count;o++) {
             // The int overload of Random.Range excludes 359, so z is 0 to 358 degrees.
-            objList[o].transform.localRotation = Quaternion.Euler(objList[o].transform.localEulerAngles.x,objList[o].transform.localEulerAngles.y,Random.Range(0,359));
+            objList[o].localRotation = Quaternion.Euler(objList[o].localEulerAngles.x,objList[o].localEulerAngles.y,Random.Range(0,359));
         }
     }
 	
@@ -87,9 +87,9 @@ public class L_P12_PointerRotate : MonoBehaviour {
             bool arrived = true;
             for (int o = 0; o <objList.Count; o++) {
                 //得到值
-                number = Quaternion.Euler(objList[o].transform.localEulerAngles.x,m + recordList[o],objList[o].transform.localEulerAngles.z);
+                number = Quaternion.Euler(objList[o].localEulerAngles.x,m + recordList[o],objList[o].localEulerAngles.z);
                 //插值法使得旋转
-                objList[o].transform.localRotation = Quaternion.Slerp(objList[o].localRotation,number,Time.deltaTime*0.5f);
+                objList[o].localRotation = Quaternion.Slerp(objList[o].localRotation,number,Time.deltaTime*0.5f);
                 //得出值大小
                 arrived = arrived && Quaternion.Angle(objList[o].localRotation, number) < 0.5f;
                 // Arrival counts once every pointer has reached its reading.

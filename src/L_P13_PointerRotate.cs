@@ -57,7 +57,7 @@ public class L_P13_PointerRotate : MonoBehaviour {
         {
             // Random.Range with ints excludes the upper bound, so z gets 0 to 358 degrees; x and y
             // are kept.
-            objList[o].transform.localRotation = Quaternion.Euler(objList[o].transform.localEulerAngles.x, objList[o].transform.localEulerAngles.y, Random.Range(0, 359));
+            objList[o].localRotation = Quaternion.Euler(objList[o].localEulerAngles.x, objList[o].localEulerAngles.y, Random.Range(0, 359));
         }
     }
 
@@ -93,9 +93,9 @@ public class L_P13_PointerRotate : MonoBehaviour {
             bool arrived = true;
             for (int o = 0; o < objList.Count; o++) {
                 //得到值
-                number = Quaternion.Euler(objList[o].transform.localEulerAngles.x,m+recordList[o], objList[o].transform.localEulerAngles.z);
+                number = Quaternion.Euler(objList[o].localEulerAngles.x,m+recordList[o], objList[o].localEulerAngles.z);
                 //插值法使得旋转
-                objList[o].transform.localRotation = Quaternion.Slerp(objList[o].localRotation, number, Time.deltaTime*0.5f);
+                objList[o].localRotation = Quaternion.Slerp(objList[o].localRotation, number, Time.deltaTime*0.5f);
                 //得出值大小
                 arrived = arrived && Quaternion.Angle(objList[o].localRotation, number) < 0.5f;
                 // Arrival counts once every pointer has reached its reading.

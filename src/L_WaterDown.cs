@@ -44,7 +44,7 @@ public class L_WaterDown : MonoBehaviour
         if (Vector3.Distance(water_Down.transform.localPosition, new Vector3(water_Down.transform.localPosition.x, 0.0093f,
                 water_Down.transform.localPosition.z)) < 0.007f)
         {
-            waterObj.gameObject.SetActive(true);
+            waterObj.SetActive(true);
             waterU();
         }
 	}
@@ -59,7 +59,7 @@ public class L_WaterDown : MonoBehaviour
             // L_WaterMove_C2.
             if (waterUpscale >= 0.41f)
             {
-                waterObj.gameObject.SetActive(false);
+                waterObj.SetActive(false);
                 L_PlayAnimation.controlWaterDown = false;
             } 	   
 	    }

@@ -105,9 +105,9 @@ public class LogicManager : MonoBehaviour
             //第一瓶子运动一会进行实例化气泡
             if (leftNumberTime >= 1 && UIManager.instance.leftInstan == false)
             {
-                objs = Instantiate(prefabObj, faterObj1.transform.position, Quaternion.identity);
+                objs = Instantiate(prefabObj, faterObj1.position, Quaternion.identity);
                 objs.name = "qiu";
-                objs.transform.parent = faterObj1.transform;
+                objs.transform.parent = faterObj1;
                 // The bubble lands at a random local x and z in ±0.7 and keeps the parent's
                 // height.
                 objs.transform.localPosition = new Vector3(Random.Range(-0.7f, 0.7f), objs.transform.localPosition.y, Random.Range(-0.7f, 0.7f));
@@ -121,8 +121,8 @@ public class LogicManager : MonoBehaviour
             //第二瓶子运动一会进行实例化气泡
             if (rightNumberTime >= 0.3f && UIManager.instance.rightInstan == false)
             {
-                objs2 = Instantiate(prefabObj, faterObj2.transform.position, Quaternion.identity);
-                objs2.transform.parent = faterObj2.transform;
+                objs2 = Instantiate(prefabObj, faterObj2.position, Quaternion.identity);
+                objs2.transform.parent = faterObj2;
                 objs2.transform.localPosition = new Vector3(Random.Range(-0.7f, 0.7f), objs2.transform.localPosition.y, Random.Range(-0.7f, 0.7f));
                 UIManager.instance.objList2.Add(objs2);
                 rightNumberTime = 0;

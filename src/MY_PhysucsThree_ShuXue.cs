@@ -95,7 +95,7 @@ public class MY_PhysucsThree_ShuXue : MonoBehaviour
                     dandufama.transform.localRotation = Quaternion.Euler(-71.2586f, 104.851f, -105.6427f);
                     // Lerp with deltaTime as the factor only approaches the target angle, so the
                     // lever may still be short of 20 degrees when the step advances.
-                    GangGan.transform.localRotation = Quaternion.Lerp(GangGan.transform.localRotation, Quaternion.Euler(0, 0, 20), Time.deltaTime * 1);
+                    GangGan.transform.localRotation = Quaternion.Lerp(GangGan.transform.localRotation, Quaternion.Euler(0, 0, 20), Time.deltaTime);
 
                     num11_time += Time.deltaTime;
                     if (num11_time >= 2)
@@ -142,7 +142,7 @@ public class MY_PhysucsThree_ShuXue : MonoBehaviour
                 {
                     dandufama.transform.position = pos15.position;
                     dandufama.transform.localRotation = Quaternion.Euler(284.5283f, 109.6072f, 249.7969f);
-                    GangGan.transform.localRotation = Quaternion.Lerp(GangGan.transform.localRotation, Quaternion.Euler(0, 0, 15), Time.deltaTime * 1);
+                    GangGan.transform.localRotation = Quaternion.Lerp(GangGan.transform.localRotation, Quaternion.Euler(0, 0, 15), Time.deltaTime);
                     num2_time += Time.deltaTime;
                     if (num2_time >= 2)
                     {
@@ -179,7 +179,7 @@ public class MY_PhysucsThree_ShuXue : MonoBehaviour
                 {
                     dandufama.transform.position = pos20.position;
                     dandufama.transform.localRotation = Quaternion.Euler(-71.2586f, 104.851f, -105.6427f);
-                    GangGan.transform.localRotation = Quaternion.Lerp(GangGan.transform.localRotation, Quaternion.Euler(0, 0, 15), Time.deltaTime * 1);
+                    GangGan.transform.localRotation = Quaternion.Lerp(GangGan.transform.localRotation, Quaternion.Euler(0, 0, 15), Time.deltaTime);
 
                     num4_time += Time.deltaTime;
                     if (num4_time >= 2)
