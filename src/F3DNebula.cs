@@ -19,7 +19,7 @@ public class F3DNebula : MonoBehaviour {
 			transform.position = pos;
 
 			transform.rotation = (Random.rotation);
-			transform.localScale = new Vector3(1f,1f,1f)*Random.Range(200,800);
+			transform.localScale = Vector3.one*Random.Range(200,800);
 		}
 
 

@@ -45,7 +45,7 @@ public class L_C4_MoveWater : MonoBehaviour {
     public GameObject whiteSomke;
     //高锰酸钾
     public GameObject manganeseOject;
-    private float numer1 = 1.4f; 
+    private float smokeDelay = 1.4f; 
 	// Use this for initialization
 	void Start () {
         oldPosition = solutionObject.transform.localPosition;
@@ -114,7 +114,7 @@ public class L_C4_MoveWater : MonoBehaviour {
                     acceptPrefabObjec.transform.parent = prefabParent.transform;
                     acceptPrefabObjec.transform.localScale = waterPoint[1].transform.localScale;				
 				// Each lap starts its own coroutine; all of them set the same isSmoke flag.
-				StartCoroutine(C4_wait(1.4f));
+				StartCoroutine(C4_wait(smokeDelay));
                 isWaterMove = false;
             }
             //控制白雾出现的高度

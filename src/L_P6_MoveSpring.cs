@@ -15,7 +15,7 @@ public class L_P6_MoveSpring : MonoBehaviour
     public GameObject waterObject1;
     public GameObject waterObject2;
 
-    private Vector3 oldironPosition = new Vector3(0, 0, 0);
+    private Vector3 oldironPosition = Vector3.zero;
 
     private bool isHight=true;
 

@@ -18,7 +18,7 @@ public class L_P6_MoveSpringBlock : MonoBehaviour {
     /// </summary>
     public GameObject cleckObject;
     //记录位置
-    private Vector3 oldBlockPosition = new Vector3(0, 0, 0);
+    private Vector3 oldBlockPosition = Vector3.zero;
     /// <summary>
     /// 物体移动方向
     /// </summary>
