@@ -61,25 +61,20 @@ public class MY_Ray : MonoBehaviour
                         // plays the matching roll. Then it resets the ball and shows only this
                         // surface's box.
                         ShuZhi = 3;
-                        GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                        GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
                         // Playing "666" and moving the ball back to the marker tagged
                         // MY_GUnDongQiuPos puts the ball back at the start whenever the surface
                         // changes, even in the middle of a roll.
-                        uu.GetComponent<Animator>().Play("666");
-                        GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                        uu.transform.position = uy.transform.position;
+                        ball.GetComponent<Animator>().Play("666");
+                        ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
 
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(false);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(false);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(false);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
                         // Exactly one of the four boxes is left active. The four calls must stay
                         // in step with the index, or a surface will show that does not match the
                         // roll animation.
-                        dd4.gameObject.SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(true);
                     }
 
                     if (hit.transform.name == "MY_PhysicsTwo_text3")
@@ -89,19 +84,14 @@ public class MY_Ray : MonoBehaviour
                         // Index 2 goes with Box005, not Box003, so keep this pairing if the boxes
                         // are renamed.
                         ShuZhi = 2;
-                        GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
-                        uu.GetComponent<Animator>().Play("666");
-                        GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                        uu.transform.position = uy.transform.position;
+                        GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                        ball.GetComponent<Animator>().Play("666");
+                        ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
 
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(false);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(false);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(true);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                        dd4.gameObject.SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                     }
                     if (hit.transform.name == "MY_PhysicsTwo_text2")
                     {
@@ -109,18 +99,13 @@ public class MY_Ray : MonoBehaviour
 
                         // Index 1 goes with Box002 and with roll animation MY_PhysicsTwoAni2.
                         ShuZhi = 1;
-                        GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
-                        uu.GetComponent<Animator>().Play("666");
-                        GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                        uu.transform.position = uy.transform.position;
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(false);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(true);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(false);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                        dd4.gameObject.SetActive(false);
+                        GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                        ball.GetComponent<Animator>().Play("666");
+                        ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                     }
                     if (hit.transform.name == "MY_PhysicsTwo_text1")
                     {
@@ -128,19 +113,14 @@ public class MY_Ray : MonoBehaviour
                         // Index 0 goes with Box001 and with roll animation MY_PhysicsTwoAni1, the
                         // same pair the ball uses when no surface has been chosen yet.
                         ShuZhi = 0;
-                        GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
-                        uu.GetComponent<Animator>().Play("666");
-                        GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                        uu.transform.position = uy.transform.position;
+                        GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                        ball.GetComponent<Animator>().Play("666");
+                        ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
 
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(true);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(false);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(false);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                        dd4.gameObject.SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                     }
                     // Tapping the ball plays the roll for the stored index and shows that index's
                     // box again. It does not move the ball, so a second tap replays the roll from
@@ -155,14 +135,10 @@ public class MY_Ray : MonoBehaviour
                             // rolling.
                             MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                             MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni1");
-                            GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                            dd1.gameObject.SetActive(true);
-                            GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                            dd2.gameObject.SetActive(false);
-                            GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                            dd3.gameObject.SetActive(false);
-                            GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                            dd4.gameObject.SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(true);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                         }
 
 
@@ -171,42 +147,30 @@ public class MY_Ray : MonoBehaviour
                         {
                             MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                             MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni2");
-                            GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                            dd1.gameObject.SetActive(false);
-                            GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                            dd2.gameObject.SetActive(true);
-                            GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                            dd3.gameObject.SetActive(false);
-                            GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                            dd4.gameObject.SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(true);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
 
                         }
                         if (ShuZhi == 2)
                         {
                             MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                             MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni3");
-                            GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                            dd1.gameObject.SetActive(false);
-                            GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                            dd2.gameObject.SetActive(false);
-                            GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                            dd3.gameObject.SetActive(true);
-                            GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                            dd4.gameObject.SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(true);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
 
                         }
                         if (ShuZhi == 3)
                         {
                             MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                             MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni4");
-                            GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                            dd1.gameObject.SetActive(false);
-                            GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                            dd2.gameObject.SetActive(false);
-                            GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                            dd3.gameObject.SetActive(false);
-                            GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                            dd4.gameObject.SetActive(true);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                            GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(true);
 
                         }
 
@@ -283,19 +247,14 @@ public class MY_Ray : MonoBehaviour
                     // Same as the touch branch: store index 3, reset the ball, and show only
                     // Box004.
                     ShuZhi = 3;
-                    GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
-                    uu.GetComponent<Animator>().Play("666");
-                    GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                    uu.transform.position = uy.transform.position;
+                    GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                    ball.GetComponent<Animator>().Play("666");
+                    ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
 
-                    GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                    dd1.gameObject.SetActive(false);
-                    GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                    dd2.gameObject.SetActive(false);
-                    GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                    dd3.gameObject.SetActive(false);
-                    GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                    dd4.gameObject.SetActive(true);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(true);
                 }
 
                 if (hit.transform.name == "MY_PhysicsTwo_text3")
@@ -305,19 +264,14 @@ public class MY_Ray : MonoBehaviour
                     // Same as the touch branch: store index 2, reset the ball, and show only
                     // Box005.
                     ShuZhi = 2;
-                    GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
-                    uu.GetComponent<Animator>().Play("666");
-                    GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                    uu.transform.position = uy.transform.position;
+                    GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                    ball.GetComponent<Animator>().Play("666");
+                    ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
 
-                    GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                    dd1.gameObject.SetActive(false);
-                    GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                    dd2.gameObject.SetActive(false);
-                    GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                    dd3.gameObject.SetActive(true);
-                    GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                    dd4.gameObject.SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(true);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                 }
                 if (hit.transform.name == "MY_PhysicsTwo_text2")
                 {
@@ -326,18 +280,13 @@ public class MY_Ray : MonoBehaviour
                     // Same as the touch branch: store index 1, reset the ball, and show only
                     // Box002.
                     ShuZhi = 1;
-                    GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
-                    uu.GetComponent<Animator>().Play("666");
-                    GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                    uu.transform.position = uy.transform.position;
-                    GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                    dd1.gameObject.SetActive(false);
-                    GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                    dd2.gameObject.SetActive(true);
-                    GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                    dd3.gameObject.SetActive(false);
-                    GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                    dd4.gameObject.SetActive(false);
+                    GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                    ball.GetComponent<Animator>().Play("666");
+                    ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(true);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                 }
                 if (hit.transform.name == "MY_PhysicsTwo_text1")
                 {
@@ -345,19 +294,14 @@ public class MY_Ray : MonoBehaviour
                     // Same as the touch branch: store index 0, reset the ball, and show only
                     // Box001.
                     ShuZhi = 0;
-                    GameObject uu = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
-                    uu.GetComponent<Animator>().Play("666");
-                    GameObject uy = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos");
-                    uu.transform.position = uy.transform.position;
+                    GameObject ball = GameObject.FindGameObjectWithTag("GunDongXiaoQiu");
+                    ball.GetComponent<Animator>().Play("666");
+                    ball.transform.position = GameObject.FindGameObjectWithTag("MY_GUnDongQiuPos").transform.position;
 
-                    GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                    dd1.gameObject.SetActive(true);
-                    GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                    dd2.gameObject.SetActive(false);
-                    GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                    dd3.gameObject.SetActive(false);
-                    GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                    dd4.gameObject.SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(true);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                    GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                 }
                 // Rolls the ball with the animation for the stored index, as in the touch branch.
                 if (hit.transform.name == "GunDongXiaoQiu")
@@ -367,14 +311,10 @@ public class MY_Ray : MonoBehaviour
 
                         MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                         MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni1");
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(true);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(false);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(false);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                        dd4.gameObject.SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
                     }
 
 
@@ -383,42 +323,30 @@ public class MY_Ray : MonoBehaviour
                     {
                         MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                         MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni2");
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(false);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(true);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(false);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                        dd4.gameObject.SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
 
                     }
                     if (ShuZhi == 2)
                     {
                         MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                         MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni3");
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(false);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(false);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(true);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                        dd4.gameObject.SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(false);
 
                     }
                     if (ShuZhi == 3)
                     {
                         MY_PhusicsTwoAni.GunDong = GameObject.FindGameObjectWithTag("GunDongXiaoQiu").GetComponent<Animator>();
                         MY_PhusicsTwoAni.GunDong.Play("MY_PhysicsTwoAni4");
-                        GameObject dd1 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001");
-                        dd1.gameObject.SetActive(false);
-                        GameObject dd2 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002");
-                        dd2.gameObject.SetActive(false);
-                        GameObject dd3 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005");
-                        dd3.gameObject.SetActive(false);
-                        GameObject dd4 = GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004");
-                        dd4.gameObject.SetActive(true);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box001").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box002").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box005").SetActive(false);
+                        GameObject.Find("ImageTarget_PhysicsTwo/2验证牛顿运动第一定律/Box004").SetActive(true);
 
                     }
 
@@ -429,8 +357,7 @@ public class MY_Ray : MonoBehaviour
                 // so moving or renaming People or rrr breaks it.
                 if (hit.transform.name == "People")
                 {
-                    GameObject v7 = GameObject.Find("ImageTarget_PhysicsFour/People/rrr");
-                    v7.gameObject.transform.GetComponent<Animator>().SetBool("TiaoYue", true);
+                    GameObject.Find("ImageTarget_PhysicsFour/People/rrr").GetComponent<Animator>().SetBool("TiaoYue", true);
                     
                     hit.transform.GetComponent<Animator>().SetBool("TiaoYue", true);
                     
@@ -442,8 +369,7 @@ public class MY_Ray : MonoBehaviour
                 if (hit.transform.name == "rrr")
                 {
                     hit.transform.parent.GetComponent<Animator>().SetBool("TiaoYue", false);
-                    GameObject v7 = GameObject.Find("ImageTarget_PhysicsFour/People/rrr");
-                    v7.gameObject.transform.GetComponent<Animator>().SetBool("TiaoYue", false);
+                    GameObject.Find("ImageTarget_PhysicsFour/People/rrr").GetComponent<Animator>().SetBool("TiaoYue", false);
 
                 }
 
