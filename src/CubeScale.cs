@@ -28,8 +28,8 @@ public class CubeScale : MonoBehaviour {
         // Rotation applies only with exactly one touch.
         if (Input.touchCount == 1)
         {
-            Touch oldTouch = Input.GetTouch(0);
-            Vector2 tempDeltaPos = oldTouch.deltaPosition;
+            Touch touch = Input.GetTouch(0);
+            Vector2 tempDeltaPos = touch.deltaPosition;
             // Horizontal drag turns the model about the world vertical axis, and vertical drag
             // about world x.
             transform.Rotate(Vector3.down * tempDeltaPos.x, Space.World);

@@ -14,8 +14,8 @@ public class L_AndroidTouch : MonoBehaviour {
     /// Two-finger positions from the last two-finger frame. The current positions are compared
     /// against these to decide the zoom direction.
     /// </summary>
-    private Vector2 oposition1 = new Vector2();
-    private Vector2 oposition2 = new Vector2();
+    private Vector2 oldPosition1 = new Vector2();
+    private Vector2 oldPosition2 = new Vector2();
     private Vector2 m_screenPos = new Vector2();
     /// <summary>
     /// 1 when the fingers spread and -1 when they close. It stays 0 until the second finger first
@@ -133,17 +133,17 @@ public class L_AndroidTouch : MonoBehaviour {
             {
                 // Both fingers' positions are read every frame; a finger that did not move adds
                 // no delta.
-                Vector2 poldPosition1 = Input.GetTouch(0).position;
-                Vector2 poldPosition2 = Input.GetTouch(1).position;
+                Vector2 newPosition1 = Input.GetTouch(0).position;
+                Vector2 newPosition2 = Input.GetTouch(1).position;
 
                 Vector2 deltaPosition1 = new Vector2();
                 Vector2 deltaPosition2 = new Vector2();
 
                 //如果第一个手指处于移动相位，表示手指移动了，
-                //此时把第一个手指的屏幕坐标赋给poldPosition1，位移赋给deltaPosition1
+                //此时把第一个手指的屏幕坐标赋给newPosition1，位移赋给deltaPosition1
                 if (Input.GetTouch(0).phase == TouchPhase.Moved)
                 {
-                    poldPosition1 = Input.GetTouch(0).position;
+                    newPosition1 = Input.GetTouch(0).position;
                     deltaPosition1 = Input.GetTouch(0).deltaPosition;
 
                 }
@@ -151,12 +151,12 @@ public class L_AndroidTouch : MonoBehaviour {
                 //同理如上
                 if (Input.GetTouch(1).phase == TouchPhase.Moved)
                 {
-                    poldPosition2 = Input.GetTouch(1).position;
+                    newPosition2 = Input.GetTouch(1).position;
                     deltaPosition2 = Input.GetTouch(1).deltaPosition;
 
                     // Direction changes only on frames where the second finger moves. Otherwise
                     // the previous direction is kept.
-                    if (isEnlarge(oposition1,oposition2,poldPosition1,poldPosition2))
+                    if (isEnlarge(oldPosition1,oldPosition2,newPosition1,newPosition2))
                     {
                         isforward = 1;
                     }
@@ -171,8 +171,8 @@ public class L_AndroidTouch : MonoBehaviour {
                 }
 
                 // Stored every two-finger frame, still fingers included.
-                oposition1 = poldPosition1;
-                oposition2 = poldPosition2;
+                oldPosition1 = newPosition1;
+                oldPosition2 = newPosition2;
 
                 if (mainCamera.transform.localScale.x> mainCamera.transform.localScale.x-0.21f)
                 {

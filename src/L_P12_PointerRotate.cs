@@ -37,7 +37,7 @@ public class L_P12_PointerRotate : MonoBehaviour {
     private int s_number = 0;
     private bool isOpen = false;
     private bool isClose = false;
-    private Quaternion number;
+    private Quaternion target;
 
     // Use this for initialization
     void Start () {
@@ -87,11 +87,11 @@ public class L_P12_PointerRotate : MonoBehaviour {
             bool arrived = true;
             for (int o = 0; o <objList.Count; o++) {
                 //得到值
-                number = Quaternion.Euler(objList[o].localEulerAngles.x,m + recordList[o],objList[o].localEulerAngles.z);
+                target = Quaternion.Euler(objList[o].localEulerAngles.x,m + recordList[o],objList[o].localEulerAngles.z);
                 //插值法使得旋转
-                objList[o].localRotation = Quaternion.Slerp(objList[o].localRotation,number,Time.deltaTime*0.5f);
+                objList[o].localRotation = Quaternion.Slerp(objList[o].localRotation,target,Time.deltaTime*0.5f);
                 //得出值大小
-                arrived = arrived && Quaternion.Angle(objList[o].localRotation, number) < 0.5f;
+                arrived = arrived && Quaternion.Angle(objList[o].localRotation, target) < 0.5f;
                 // Arrival counts once every pointer has reached its reading.
                 if (arrived && o == objList.Count - 1) {
                     if (m == 180) {

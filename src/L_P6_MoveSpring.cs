@@ -15,7 +15,7 @@ public class L_P6_MoveSpring : MonoBehaviour
     public GameObject waterObject1;
     public GameObject waterObject2;
 
-    private Vector3 oldironPosition = Vector3.zero;
+    private Vector3 oldSpringPosition = Vector3.zero;
 
     private bool isHight=true;
 
@@ -34,7 +34,7 @@ public class L_P6_MoveSpring : MonoBehaviour
     void Start()
     {
         // Stores the spring's start position so it can be put back at the end of the cycle.
-        oldironPosition = springObject.transform.localPosition;
+        oldSpringPosition = springObject.transform.localPosition;
     }
 
     // Update is called once per frame
@@ -117,7 +117,7 @@ public class L_P6_MoveSpring : MonoBehaviour
                     waitNumber2 = 3;
                     // The spring snaps back to its start, and the block script is signalled to
                     // carry on; the iron stays at its raised position.
-                    springObject.transform.localPosition = oldironPosition;
+                    springObject.transform.localPosition = oldSpringPosition;
                     L_P6_MoveSpringBlock.isControlCleck = true;
                 }
             }
