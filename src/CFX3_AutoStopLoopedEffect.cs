@@ -4,20 +4,20 @@ using UnityEngine;
 public class CFX3_AutoStopLoopedEffect : MonoBehaviour
 {
 	public float effectDuration = 2.5f;
-	private float d;
+	private float timeLeft;
 	
 	private void OnEnable()
 	{		
 		// The timer restarts on every enable, so re-enabled effects run the full duration again.
-		d = effectDuration;
+		timeLeft = effectDuration;
 	}
 
 	private void Update()
 	{
-		if (d > 0)
+		if (timeLeft > 0)
 		{
-			d -= Time.deltaTime;
-			if (d <= 0)
+			timeLeft -= Time.deltaTime;
+			if (timeLeft <= 0)
 			{
 				// Stop(true) also stops child systems. Any CFX3_Demo_Translate movement is halted
 				// too.

@@ -153,7 +153,7 @@ public class L_P10_ControlOne : MonoBehaviour {
                 if (Vector3.Distance(thermometerObj1.transform.localPosition,thermometerObj1_Pos2.transform.localPosition)<0.001f) {
                     // The layers are swapped before the 2.5 s pause that leads into the
                     // experiment.
-                    xun1();
+                    swapModelLayers();
                     isThermometer1 = false;
                     isCon = true;
                 }
@@ -236,7 +236,7 @@ public class L_P10_ControlOne : MonoBehaviour {
             wairNumber1 -= Time.deltaTime;
             if (wairNumber1 < 0) {
                 L_P10_isControlAll = false;
-                xun2();
+                swapModelLayersBack();
                 L_Hight.isHightOpen = true;
                 // isAnim back to true lets the next start begin from the close animation again.
                 isAnim = true;
@@ -251,60 +251,60 @@ public class L_P10_ControlOne : MonoBehaviour {
     /// Moves P10_Model_1, its children and grandchildren to layer 5 (Unity's built-in UI layer) and
     /// P10_Model_2's tree to layer 0. Deeper descendants keep their layer.
     /// </summary>
-    private void xun1() {
+    private void swapModelLayers() {
         P10_Model_1.layer = 5;
-        foreach (Transform ey in P10_Model_1.transform)
+        foreach (Transform child in P10_Model_1.transform)
         {
-            ey.gameObject.layer = 5;
+            child.gameObject.layer = 5;
 
-            if (ey.childCount != 0)
+            if (child.childCount != 0)
             {
-                foreach (Transform yy in ey)
+                foreach (Transform grandchild in child)
                 {
-                    yy.gameObject.layer = 5;
+                    grandchild.gameObject.layer = 5;
                 }
             }
         }
         P10_Model_2.layer = 0;
-        foreach (Transform ey in P10_Model_2.transform)
+        foreach (Transform child in P10_Model_2.transform)
         {
-            ey.gameObject.layer = 0;
-            if (ey.childCount != 0)
+            child.gameObject.layer = 0;
+            if (child.childCount != 0)
             {
-                foreach (Transform yy in ey)
+                foreach (Transform grandchild in child)
                 {
-                    yy.gameObject.layer = 0;
+                    grandchild.gameObject.layer = 0;
                 }
             }
         }
     }
 
     /// <summary>
-    /// Reverse of xun1 with the same two-level depth limit.
+    /// Reverse of swapModelLayers with the same two-level depth limit.
     /// </summary>
-    private void xun2() {
+    private void swapModelLayersBack() {
         P10_Model_1.layer = 0;
-        foreach (Transform ey in P10_Model_1.transform)
+        foreach (Transform child in P10_Model_1.transform)
         {
-            ey.gameObject.layer = 0;
+            child.gameObject.layer = 0;
 
-            if (ey.childCount != 0)
+            if (child.childCount != 0)
             {
-                foreach (Transform yy in ey)
+                foreach (Transform grandchild in child)
                 {
-                    yy.gameObject.layer = 0;
+                    grandchild.gameObject.layer = 0;
                 }
             }
         }
         P10_Model_2.layer = 5;
-        foreach (Transform ey in P10_Model_2.transform)
+        foreach (Transform child in P10_Model_2.transform)
         {
-            ey.gameObject.layer = 5;
-            if (ey.childCount != 0)
+            child.gameObject.layer = 5;
+            if (child.childCount != 0)
             {
-                foreach (Transform yy in ey)
+                foreach (Transform grandchild in child)
                 {
-                    yy.gameObject.layer = 5;
+                    grandchild.gameObject.layer = 5;
                 }
             }
         }

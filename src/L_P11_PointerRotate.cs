@@ -23,10 +23,10 @@ public class L_P11_PointerRotate : MonoBehaviour
         // GetComponentsInChildren also returns the parent's own Transform first, so index 0 is
         // dropped below.
         grand = text.GetComponentsInChildren<Transform>();
-        foreach (Transform o in grand)
+        foreach (Transform pointer in grand)
         {
-            objList.Add(o);
-            recordList.Add(o.localEulerAngles.z);
+            objList.Add(pointer);
+            recordList.Add(pointer.localEulerAngles.z);
 
         }
         objList.Remove(objList[0]);

@@ -19,10 +19,10 @@ public class L_P11_PointerRotate1 : MonoBehaviour
     void Start()
     {
         grand = text1.GetComponentsInChildren<Transform>();
-        foreach (Transform o in grand)
+        foreach (Transform pointer in grand)
         {
-            objList1.Add(o);
-            recordList1.Add(o.localEulerAngles.z);
+            objList1.Add(pointer);
+            recordList1.Add(pointer.localEulerAngles.z);
 
         }
         // Drops text1's own Transform, which comes first in GetComponentsInChildren.

@@ -44,20 +44,20 @@ public class L_P13_PointerRotate : MonoBehaviour {
     {
         // The result includes text itself as its first element, and inactive children are skipped.
         grand = text.GetComponentsInChildren<Transform>();
-        foreach (Transform iy in grand) {
-            objList.Add(iy);
+        foreach (Transform pointer in grand) {
+            objList.Add(pointer);
             //初始化指针位置
-            recordList.Add(iy.localEulerAngles.y);
+            recordList.Add(pointer.localEulerAngles.y);
         }
         //因为第一个为父物体，不需要控制，所以移除第一个
         objList.Remove(objList[0]);
         recordList.Remove(recordList[0]);
         //初始化时的指针位置初始化
-        for (int o = 0; o < objList.Count; o++)
+        for (int i = 0; i < objList.Count; i++)
         {
             // Random.Range with ints excludes the upper bound, so z gets 0 to 358 degrees; x and y
             // are kept.
-            objList[o].localRotation = Quaternion.Euler(objList[o].localEulerAngles.x, objList[o].localEulerAngles.y, Random.Range(0, 359));
+            objList[i].localRotation = Quaternion.Euler(objList[i].localEulerAngles.x, objList[i].localEulerAngles.y, Random.Range(0, 359));
         }
     }
 
@@ -91,15 +91,15 @@ public class L_P13_PointerRotate : MonoBehaviour {
         //指针旋转
         if (texts == true) {
             bool arrived = true;
-            for (int o = 0; o < objList.Count; o++) {
+            for (int i = 0; i < objList.Count; i++) {
                 //得到值
-                target = Quaternion.Euler(objList[o].localEulerAngles.x,m+recordList[o], objList[o].localEulerAngles.z);
+                target = Quaternion.Euler(objList[i].localEulerAngles.x,m+recordList[i], objList[i].localEulerAngles.z);
                 //插值法使得旋转
-                objList[o].localRotation = Quaternion.Slerp(objList[o].localRotation, target, Time.deltaTime*0.5f);
+                objList[i].localRotation = Quaternion.Slerp(objList[i].localRotation, target, Time.deltaTime*0.5f);
                 //得出值大小
-                arrived = arrived && Quaternion.Angle(objList[o].localRotation, target) < 0.5f;
+                arrived = arrived && Quaternion.Angle(objList[i].localRotation, target) < 0.5f;
                 // Arrival counts once every pointer has reached its reading.
-                if (arrived && o == objList.Count - 1) {
+                if (arrived && i == objList.Count - 1) {
                     // m tells which end was just reached: 180 queues the close step and 0 queues
                     // the open step.
                     if (m == 180)

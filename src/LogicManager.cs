@@ -26,8 +26,8 @@ public class LogicManager : MonoBehaviour
     public GameObject eyeFlareRight;
     public GameObject eyeRight;
     private GameObject obj;
-    private GameObject objs;
-    private GameObject objs2;
+    private GameObject leftBubble;
+    private GameObject rightBubble;
     public GameObject match;
     public Transform bottle1;
     public Transform bottle2;
@@ -105,13 +105,13 @@ public class LogicManager : MonoBehaviour
             //第一瓶子运动一会进行实例化气泡
             if (leftNumberTime >= 1 && UIManager.instance.leftInstan == false)
             {
-                objs = Instantiate(prefabObj, faterObj1.position, Quaternion.identity);
-                objs.name = "qiu";
-                objs.transform.parent = faterObj1;
+                leftBubble = Instantiate(prefabObj, faterObj1.position, Quaternion.identity);
+                leftBubble.name = "qiu";
+                leftBubble.transform.parent = faterObj1;
                 // The bubble lands at a random local x and z in ±0.7 and keeps the parent's
                 // height.
-                objs.transform.localPosition = new Vector3(Random.Range(-0.7f, 0.7f), objs.transform.localPosition.y, Random.Range(-0.7f, 0.7f));
-                UIManager.instance.objList.Add(objs);
+                leftBubble.transform.localPosition = new Vector3(Random.Range(-0.7f, 0.7f), leftBubble.transform.localPosition.y, Random.Range(-0.7f, 0.7f));
+                UIManager.instance.objList.Add(leftBubble);
                 // The timer resets to 0 rather than subtracting the interval, so any extra time in
                 // that frame is dropped.
                 leftNumberTime = 0;
@@ -121,10 +121,10 @@ public class LogicManager : MonoBehaviour
             //第二瓶子运动一会进行实例化气泡
             if (rightNumberTime >= 0.3f && UIManager.instance.rightInstan == false)
             {
-                objs2 = Instantiate(prefabObj, faterObj2.position, Quaternion.identity);
-                objs2.transform.parent = faterObj2;
-                objs2.transform.localPosition = new Vector3(Random.Range(-0.7f, 0.7f), objs2.transform.localPosition.y, Random.Range(-0.7f, 0.7f));
-                UIManager.instance.objList2.Add(objs2);
+                rightBubble = Instantiate(prefabObj, faterObj2.position, Quaternion.identity);
+                rightBubble.transform.parent = faterObj2;
+                rightBubble.transform.localPosition = new Vector3(Random.Range(-0.7f, 0.7f), rightBubble.transform.localPosition.y, Random.Range(-0.7f, 0.7f));
+                UIManager.instance.objList2.Add(rightBubble);
                 rightNumberTime = 0;
                 des2 = true;
             }
