@@ -100,7 +100,7 @@ public class L_C4_AirUp : MonoBehaviour {
             }
         }
     }
-    private IEnumerator C4_waitAri(float time)
+    private IEnumerator C4_waitAir(float time)
     {
         yield return new WaitForSeconds(time);
         isFrie = true;

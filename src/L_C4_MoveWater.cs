@@ -17,7 +17,7 @@ public class L_C4_MoveWater : MonoBehaviour {
     //水的预设物体父物体
     public GameObject prefabObject;
     public GameObject prefabParent;	
-    private GameObject acceptPrefabObjec;
+    private GameObject acceptPrefabObject;
     //索引
     private int number = 0;
     //记录保存原来物体位置的变量
@@ -109,10 +109,10 @@ public class L_C4_MoveWater : MonoBehaviour {
             {
                 // Needs at least two waypoints, since the drop spawns at waterPoint[1] and copies
                 // its scale.
-                acceptPrefabObjec = Instantiate(prefabObject, waterPoint[1].transform.position, Quaternion.identity);
-                    acceptPrefabObjec.name = "waterDrop";
-                    acceptPrefabObjec.transform.parent = prefabParent.transform;
-                    acceptPrefabObjec.transform.localScale = waterPoint[1].transform.localScale;				
+                acceptPrefabObject = Instantiate(prefabObject, waterPoint[1].transform.position, Quaternion.identity);
+                    acceptPrefabObject.name = "waterDrop";
+                    acceptPrefabObject.transform.parent = prefabParent.transform;
+                    acceptPrefabObject.transform.localScale = waterPoint[1].transform.localScale;				
 				// Each lap starts its own coroutine; all of them set the same isSmoke flag.
 				StartCoroutine(C4_wait(smokeDelay));
                 isWaterMove = false;

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class L_C5_Move : MonoBehaviour {
 	//控制运动的时间
-	private float timeNumebr = 1f;
-	private float timeNumebr1 = 1f;
+	private float timeNumber = 1f;
+	private float timeNumber1 = 1f;
 	// Use this for initialization
 	void Start () {
 	
@@ -14,10 +14,10 @@ public class L_C5_Move : MonoBehaviour {
 		// Waits 1 s after isMove is first set. The timer is then held at 0, so the object moves
 		// 2.5 units per second every frame.
 		if(L_C5_Randge.isMove) {		               
-			timeNumebr1-=Time.deltaTime;			
-			if(timeNumebr1<0) {
+			timeNumber1-=Time.deltaTime;			
+			if(timeNumber1<0) {
 			    transform.Translate(Vector3.forward* Time.deltaTime * 2.5f,Space.World); 
-				timeNumebr1 = 0;
+				timeNumber1 = 0;
 				                
 			}
 		}		                	

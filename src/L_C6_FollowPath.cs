@@ -11,7 +11,7 @@ public class L_C6_FollowPath : MonoBehaviour {
 	//给水预设物体设置的父物体
 	public GameObject prefabParent;  
 	//接收预设物体
-	private GameObject accptPrefab;
+	private GameObject acceptPrefab;
 	//控制开始(用于发现目标图开始播放动画)    
 	public static bool isControlStart = false;  
 	//控制动画播放的完毕
@@ -23,7 +23,7 @@ public class L_C6_FollowPath : MonoBehaviour {
 	//控制预设物体实例化的时间
 	private float waitTime = 1.5f;
 	//等待的时间
-	private float wairTime1=3f;
+	private float waitTime1=3f;
 	// Use this for initialization
 
 	void Start () {
@@ -46,13 +46,13 @@ public class L_C6_FollowPath : MonoBehaviour {
 					number++;      
 					//设置水滴的预设物体为活动的
 					prefabObject.SetActive(true);    
-					accptPrefab = Instantiate(prefabObject);
+					acceptPrefab = Instantiate(prefabObject);
 			                      // L_C6_Trigger destroys only objects with this exact name.
-			                      accptPrefab.name="C6_Water";
-					accptPrefab.transform.parent = prefabParent.transform;                                             
-					accptPrefab.transform.localPosition = prefabObject.transform.localPosition;
-					accptPrefab.transform.localScale = prefabObject.transform.localScale;
-					accptPrefab.AddComponent<L_C6_WaterMove>();
+			                      acceptPrefab.name="C6_Water";
+					acceptPrefab.transform.parent = prefabParent.transform;                                             
+					acceptPrefab.transform.localPosition = prefabObject.transform.localPosition;
+					acceptPrefab.transform.localScale = prefabObject.transform.localScale;
+					acceptPrefab.AddComponent<L_C6_WaterMove>();
 					// The first drop waits 1.5 s; later ones wait 0.9 to 1.6 s.
 					waitTime = Random.Range(0.9f,1.6f);
 				}         
@@ -62,8 +62,8 @@ public class L_C6_FollowPath : MonoBehaviour {
 				}
 			}  
 			if(isControlAnim) {
-				wairTime1-=Time.deltaTime;
-				if(wairTime1<0) {
+				waitTime1-=Time.deltaTime;
+				if(waitTime1<0) {
 					animationObject.GetComponent<Animator>().Play("waterMove");
 				}
 			}

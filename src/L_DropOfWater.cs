@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class L_DropOfWater : MonoBehaviour {
     public GameObject prebabDropWater;
-    private GameObject recivrDropWater;
+    private GameObject receiveDropWater;
 
     public GameObject DropWaterParent;
 
@@ -35,11 +35,11 @@ public class L_DropOfWater : MonoBehaviour {
 
     private void dropOfWater()
     {
-        recivrDropWater = Instantiate(prebabDropWater, new Vector3(transform.position.x,
+        receiveDropWater = Instantiate(prebabDropWater, new Vector3(transform.position.x,
          transform.position.y , transform.position.z), Quaternion.identity);
-        recivrDropWater.transform.parent = DropWaterParent.transform;
-        recivrDropWater.transform.localScale = prebabDropWater.transform.localScale;
-        recivrDropWater.name = "dropWater";
+        receiveDropWater.transform.parent = DropWaterParent.transform;
+        receiveDropWater.transform.localScale = prebabDropWater.transform.localScale;
+        receiveDropWater.name = "dropWater";
     }
 
 }

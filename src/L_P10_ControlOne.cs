@@ -90,9 +90,9 @@ public class L_P10_ControlOne : MonoBehaviour {
     private bool isPointerA = true;
 
     //停留时长
-    private float wairNumber=4;
+    private float waitNumber=4;
     //停留时长
-    private float wairNumber1 = 2;
+    private float waitNumber1 = 2;
     // Use this for initialization
 
     void Start () {
@@ -181,12 +181,12 @@ public class L_P10_ControlOne : MonoBehaviour {
 
         if (isExper == true) {
             animObject2.GetComponent<Animator>().Play("L_P10_Close1");
-            wairNumber -= Time.deltaTime;
-            if (wairNumber < 0) {
+            waitNumber -= Time.deltaTime;
+            if (waitNumber < 0) {
                 isExper = false;
                 isControlScribing = true;
                 isScribing1 = true;
-                wairNumber = 4;
+                waitNumber = 4;
                 isPointerA = true;
             }
         }
@@ -225,7 +225,7 @@ public class L_P10_ControlOne : MonoBehaviour {
             experObject.transform.Translate(0,number*3,0,Space.Self);
         }
 
-        // Runs every frame until wairNumber1 expires. The stop flags are reasserted each time and
+        // Runs every frame until waitNumber1 expires. The stop flags are reasserted each time and
         // the open animation is replayed for 2 s.
         if (number1 >= 2) {
             isControlScribing = false;
@@ -233,8 +233,8 @@ public class L_P10_ControlOne : MonoBehaviour {
             isScribing2 = false;
             isPointerA = false;
             animObject2.GetComponent<Animator>().Play("L_P10_Open1");
-            wairNumber1 -= Time.deltaTime;
-            if (wairNumber1 < 0) {
+            waitNumber1 -= Time.deltaTime;
+            if (waitNumber1 < 0) {
                 L_P10_isControlAll = false;
                 swapModelLayersBack();
                 L_Hight.isHightOpen = true;
@@ -242,7 +242,7 @@ public class L_P10_ControlOne : MonoBehaviour {
                 isAnim = true;
                 number1 = 0;
                 number = 0;
-                wairNumber1 = 2;
+                waitNumber1 = 2;
             }
         }
     }

@@ -24,7 +24,7 @@ public class L_P12_PointerRotate : MonoBehaviour {
     public static bool isControlStart = false;
 
     private float waitNumber = 1.5f;
-    private float waitNumnber2 = 1.5f;
+    private float waitNumber2 = 1.5f;
 
     private bool isMcontrol = false;
     private bool isErControl = false;
@@ -125,11 +125,11 @@ public class L_P12_PointerRotate : MonoBehaviour {
         //关闭
         if (isOpen == true) {
             zfObject.GetComponent<Animator>().Play("L_P12_fu");
-            waitNumnber2 -= Time.deltaTime;
-            if (waitNumnber2 < 0) {
+            waitNumber2 -= Time.deltaTime;
+            if (waitNumber2 < 0) {
                 m = 180;
                 texts = true;
-                waitNumnber2 = 1.5f;
+                waitNumber2 = 1.5f;
                 isOpen = false;
                 numberS++;
                 Debug.Log(numberS);
@@ -138,11 +138,11 @@ public class L_P12_PointerRotate : MonoBehaviour {
 
         if (isClose == true) {
             zfObject.GetComponent<Animator>().Play("L_P12_zheng");
-            waitNumnber2 -= Time.deltaTime;
-            if (waitNumnber2 < 0) {
+            waitNumber2 -= Time.deltaTime;
+            if (waitNumber2 < 0) {
                 m = 0;
                 texts = true;
-                waitNumnber2 = 1.5f;
+                waitNumber2 = 1.5f;
                 isClose = false;
             }
         }

@@ -24,7 +24,7 @@ public class L_P13_PointerRotate : MonoBehaviour {
     public static bool isControlStart = false;
 
     private float waitNumber = 1.5f;
-    private float waitNumnber2 = 1.5f;
+    private float waitNumber2 = 1.5f;
 
     private bool isMcontrol = false;
     private bool isErControl = false;
@@ -137,12 +137,12 @@ public class L_P13_PointerRotate : MonoBehaviour {
         if (isOpen == true)
         {
             zfObject.GetComponent<Animator>().Play("L_P13_CloseC");
-            waitNumnber2 -= Time.deltaTime;
-            if (waitNumnber2 < 0)
+            waitNumber2 -= Time.deltaTime;
+            if (waitNumber2 < 0)
             {
                 m = 180;
                 texts = true;
-                waitNumnber2 = 1.5f;
+                waitNumber2 = 1.5f;
                 isOpen = false;
                 numberS++;
                 Debug.Log(numberS);
@@ -152,12 +152,12 @@ public class L_P13_PointerRotate : MonoBehaviour {
         if (isClose == true)
         {
             zfObject.GetComponent<Animator>().Play("L_P13_Close");
-            waitNumnber2 -= Time.deltaTime;
-            if (waitNumnber2 < 0)
+            waitNumber2 -= Time.deltaTime;
+            if (waitNumber2 < 0)
             {
                 m = 0;
                 texts = true;
-                waitNumnber2 = 1.5f;
+                waitNumber2 = 1.5f;
                 isClose = false;
             }
         }

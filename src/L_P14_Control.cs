@@ -15,7 +15,7 @@ public class L_P14_Control : MonoBehaviour
     private bool isMangetClose;
     private bool isFanOpen;
     private bool isFanClose;
-    private bool isRoate;
+    private bool isRotate;
     private float waitTime1 = 1.5f;
     private float waitTime2 = 1.5f;
     private float waitTime3 = 5;
@@ -63,7 +63,7 @@ public class L_P14_Control : MonoBehaviour
             }
             if (isFanOpen)
             {
-                isRoate = true;
+                isRotate = true;
                 number += 2 * Time.deltaTime;
                 waitTime3 -= Time.deltaTime;
                 if (waitTime3 < 0)
@@ -73,7 +73,7 @@ public class L_P14_Control : MonoBehaviour
                     isFanOpen = false;
                 }
             }
-            if (isRoate)
+            if (isRotate)
             {
                 // The rotation is per frame, not scaled by deltaTime, so the visible speed depends
                 // on frame rate.
@@ -88,7 +88,7 @@ public class L_P14_Control : MonoBehaviour
                 if (number < 0)
                 {
                     number = 0;
-                    isRoate = false;
+                    isRotate = false;
                     isSwitchOpen = false;
                 }
                 // The magnet release starts 2 seconds after the switch opens, even while the fan
