@@ -5,7 +5,7 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-/// <summary>Chemistry lessons C1–C6 (J4–J9), each started by a tap through the AR camera.</summary>
+/// <summary>Chemistry lessons C1–C6, each started by a tap through the AR camera.</summary>
 public class ChemistryTests
 {
     public ChemistryTests() { Stage.Reset(); }

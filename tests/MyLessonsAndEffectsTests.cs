@@ -2,8 +2,8 @@ using HighlightingSystem;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The MY physics lessons one to five (J20–J24), started through MY_Ray or by their
-/// clips' events, and the effect scripts (J30–J32).</summary>
+/// <summary>The MY physics lessons one to five, started through MY_Ray or by their
+/// clips' events, and the effect scripts.</summary>
 public class MyLessonsAndEffectsTests
 {
     public MyLessonsAndEffectsTests() { Stage.Reset(); }

@@ -4,7 +4,7 @@ using HighlightingSystem;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Physics lessons P6–P14 and their hints (J10–J18), each started by a tap through the
+/// <summary>Physics lessons P6–P14 and their hints, each started by a tap through the
 /// AR camera.</summary>
 public class PhysicsTests
 {
