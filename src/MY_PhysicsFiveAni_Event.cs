@@ -131,7 +131,7 @@ public class MY_PhysicsFiveAni_Event : MonoBehaviour
 	//爆炸
 	public void baozha()
 	{
-		Instantiate(BaoZhaTeXiao,BaoZhaTeXiaoPos.transform.position,Quaternion.identity);
+		Instantiate(BaoZhaTeXiao,BaoZhaTeXiaoPos.position,Quaternion.identity);
 		yanwu2.SetActive(false);
 		// Starts the fade back to white from whatever value number has reached.
 		FaRed = false;
